@@ -1,0 +1,68 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Loading spinner: the first child spins at 50 degrees per second and blinks from white to clear
+/// every second.
+/// </summary>
+public class DoRotate : MonoBehaviour
+{
+	private Transform tr;
+
+	private Tweener c;
+
+	/// <summary>
+	/// Static fields are shared by every spinner, so one timeout covers whichever copy is showing.
+	/// </summary>
+	private static float endTime;
+
+	private static bool showing;
+
+	private void OnEnable()
+	{
+		this.tr = base.transform.GetChild(0);
+		this.tr.GetComponent<Image>().color = Color.white;
+		this.c = this.tr.GetComponent<Image>().DOColor(Color.clear, 1f).SetLoops(-1);
+	}
+
+	private void Update()
+	{
+		this.tr.rotation = Quaternion.Euler(new Vector3(0f, 0f, Time.time * 50f));
+		// Auto-hide after 50 seconds so the spinner cannot stay up forever.
+		if (DoRotate.showing && Time.time - DoRotate.endTime > 50f)
+		{
+			DoRotate.HideRotate();
+		}
+	}
+
+	public static void ShowRotate()
+	{
+		GameObject gameObject = GameObject.Find("Canvas/Panel/Rotating");
+		if (gameObject == null)
+		{
+			gameObject = PanelManager.GetInstance().Load(string.Empty, "Rotating", PanelManager.GetInstance().panel);
+		}
+		gameObject.gameObject.SetActive(true);
+		// Rename so a loaded clone matches the "Rotating" path that HideRotate searches.
+		gameObject.name = "Rotating";
+		DoRotate.showing = true;
+		DoRotate.endTime = Time.time;
+	}
+
+	public static void HideRotate()
+	{
+		GameObject gameObject = GameObject.Find("Canvas/Panel/Rotating");
+		if (gameObject == null)
+		{
+			return;
+		}
+		gameObject.gameObject.SetActive(false);
+		DoRotate.showing = false;
+	}
+
+	private void OnDisable()
+	{
+		this.c.Kill(false);
+	}
+}

@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>
+/// Clickable door that may need a held tool and completed steps before opening targets.
+/// </summary>
+public class Door : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
+{
+	public string ToolName;
+
+	public List<string> Step_Need;
+
+	public string Step_Add;
+
+	public GameObject CloseTarget;
+
+	public GameObject OpenTarget;
+
+	public List<GameObject> CloseTars;
+
+	public List<GameObject> OpenTars;
+
+	public string SceneName;
+
+	public List<string> Path_Close;
+
+	public List<string> Path_Open;
+
+	public bool OnlyOnce;
+
+	public bool IsDestory = true;
+
+	public void OnPointerClick(PointerEventData eventData)
+	{
+		// The sound plays on every click, even when the tool or step check then rejects it.
+		SoundsManager.PlaySound_PutOrDoor();
+		if (!string.IsNullOrEmpty(this.ToolName))
+		{
+			if (Tools.GetUsingName() != this.ToolName)
+			{
+				return;
+			}
+			// A use is counted only when the right tool is held, before the step check, so a
+			// failed step check still uses it up.
+			Tools.usingTool.GetComponent<ClickOnTools>().DecreaseUseTims();
+		}
+		// An empty Step_Need skips the check entirely.
+		if (this.Step_Need.Count > 0 && !Steps.CheckStep(this.Step_Need))
+		{
+			return;
+		}
+		if (!string.IsNullOrEmpty(this.Step_Add))
+		{
+			Steps.AddStep(this.Step_Add);
+		}
+		if (!string.IsNullOrEmpty(this.SceneName))
+		{
+			if (this.Path_Open.Count > 0)
+			{
+				foreach (string text in this.Path_Open)
+				{
+					PanelManager.mainRoot.Find(this.SceneName + "/" + text).gameObject.SetActive(true);
+				}
+			}
+			if (this.Path_Close.Count > 0)
+			{
+				foreach (string text2 in this.Path_Close)
+				{
+					if (this.IsDestory)
+					{
+						UnityEngine.Object.Destroy(PanelManager.mainRoot.Find(this.SceneName).Find(text2).gameObject);
+					}
+					else
+					{
+						PanelManager.mainRoot.Find(this.SceneName).Find(text2).gameObject.SetActive(false);
+					}
+				}
+			}
+		}
+		if (this.OpenTarget != null)
+		{
+			this.OpenTarget.SetActive(true);
+		}
+		if (this.CloseTarget != null)
+		{
+			if (this.IsDestory)
+			{
+				UnityEngine.Object.Destroy(this.CloseTarget.gameObject);
+			}
+			else
+			{
+				this.CloseTarget.SetActive(false);
+			}
+		}
+		if (this.CloseTars.Count > 0)
+		{
+			foreach (GameObject gameObject in this.CloseTars)
+			{
+				if (this.IsDestory)
+				{
+					UnityEngine.Object.Destroy(gameObject);
+				}
+				else
+				{
+					gameObject.SetActive(false);
+				}
+			}
+		}
+		if (this.OpenTars.Count > 0)
+		{
+			foreach (GameObject gameObject2 in this.OpenTars)
+			{
+				gameObject2.SetActive(true);
+			}
+		}
+		// OnlyOnce turns off raycasts so the Image gets no further clicks.
+		if (this.OnlyOnce)
+		{
+			base.GetComponent<Image>().raycastTarget = false;
+		}
+	}
+}

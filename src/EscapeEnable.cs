@@ -1,0 +1,44 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Level-complete screen; runs its setup each time the object is enabled.
+/// </summary>
+public class EscapeEnable : MonoBehaviour
+{
+	private static UnityAction de;
+
+	public string sceneName = string.Empty;
+
+	private void OnEnable()
+	{
+		SoundsManager.PlaySound_Congratulation();
+		base.gameObject.AddComponent<UIDO>().BackToMain();
+		PanelManager.GetInstance().BackToMain.SetActive(false);
+		if (PanelManager.mainRoot.Find(this.sceneName + "/DoorOpen") != null)
+		{
+			PanelManager.mainRoot.Find(this.sceneName + "/DoorOpen").gameObject.SetActive(true);
+		}
+		PanelManager.mainRoot.Find(this.sceneName + "/Escape/Texts").DOMoveY(0f, 1f, false).SetEase(Ease.OutBounce);
+		// Listeners are added on every enable, so re-enabling stacks duplicate handlers.
+		PanelManager.mainRoot.Find(this.sceneName + "/Escape/Texts/Back").GetComponent<Button>().onClick.AddListener(delegate()
+		{
+			base.GetComponent<UIDO>().BackToMenu();
+		});
+		Transform transform = PanelManager.mainRoot.Find(this.sceneName + "/Escape/Texts/Next");
+		if (transform != null)
+		{
+			transform.gameObject.AddComponent<UIDO>().GetComponent<Button>().onClick.AddListener(delegate()
+			{
+				// Moves to the next level and reloads scene index 1.
+				GameStart.level++;
+				SceneManager.LoadScene(1);
+			});
+		}
+		// Unlocks the next level by key, e.g. level 3 writes "LevelOpen4".
+		PlayerPrefs.SetInt("LevelOpen" + (GameStart.level + 1), 6);
+	}
+}
