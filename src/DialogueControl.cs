@@ -54,9 +54,8 @@ public class DialogueControl : MonoBehaviour, IPointerClickHandler, IEventSystem
 
 	private void Start()
 	{
-		// A Count is never negative, so this guard never returns; empty lists reach Speaking and
-		// fail on index 0.
-		if (this.contents.Count < 0 || this.order.Count < 0)
+		// An empty dialogue stops here instead of failing on index 0 in Speaking.
+		if (this.contents.Count <= 0 || this.order.Count <= 0)
 		{
 			Debug.Log("empty string or order");
 			return;
@@ -148,8 +147,8 @@ public class DialogueControl : MonoBehaviour, IPointerClickHandler, IEventSystem
 			this.characters[i].DOKill(false);
 		}
 		this.speaking = true;
-		// speakingIndex holds a character index, yet it is used here as a position in order.
-		if (this.speakingIndex + 1 < this.order.Count && this.order[this.speakingIndex] != this.order[this.speakingIndex + 1])
+		// When the speaker changes, the previous one walks back home before the next line starts.
+		if (this.order[this.dialogueNum - 1] != this.order[this.dialogueNum])
 		{
 			this.characters[this.speakingIndex].DOMove(this.rawPositions[this.speakingIndex], 0.4f, false).OnComplete(delegate
 			{

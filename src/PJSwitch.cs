@@ -10,6 +10,7 @@ public class PJSwitch : MonoBehaviour {
     public string switchID;
     public string pjAddress;
     public string moreGameAddress;
+    public string switchAddress = "http://switch.example/getgameinfo.php?gameid=";
     /// <summary>
     /// Static, so the object made by a later scene load skips Start's work and the fetch runs only
     /// once.
@@ -27,7 +28,7 @@ public class PJSwitch : MonoBehaviour {
 
     IEnumerator UploadConfig() {
         yield return new WaitForEndOfFrame();
-        string url = "http://switch.example/getgameinfo.php?gameid=" + switchID;
+        string url = switchAddress + switchID;
         WWW www = new WWW(url);
         yield return www;//等待www完毕
         // On a request error switchOpen keeps its previous value, false at startup.

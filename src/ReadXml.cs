@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
-using UnityEngine.Networking;
 
 /// <summary>
 /// Loads Tips.xml from StreamingAssets into tipsAll, keyed by game ID + page + language.

@@ -1,0 +1,149 @@
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Builds the small scenes the tests need, the way the host builds them for the game.
+/// </summary>
+static class Game
+{
+    public static void Fresh()
+    {
+        Host.Reset();
+        PlayerPrefs.DeleteAll();
+        Steps.ClearData();
+        GameStart.level = 1;
+        Tools.usingTool = null;
+        UnityAD.adReady = false;
+        AndroidPurchase.initFinish = false;
+        PJSwitch.switchOpen = false;
+        L4LightBlack.fading = false;
+        CultureInfo.CurrentUICulture = new CultureInfo("en");
+    }
+
+    public static GameObject Ui(string name, Transform parent = null, bool active = true)
+    {
+        var go = new GameObject(name);
+        go.SetActive(active);
+        go.transform.SetParent(parent, false);
+        go.AddComponent<Image>();
+        return go;
+    }
+
+    public static GameObject Button(string name, Transform parent = null)
+    {
+        GameObject go = Ui(name, parent);
+        go.AddComponent<Button>();
+        return go;
+    }
+
+    public static Text Label(string name, Transform parent = null, string text = "")
+    {
+        var go = new GameObject(name);
+        go.transform.SetParent(parent, false);
+        Text label = go.AddComponent<Text>();
+        label.text = text;
+        return label;
+    }
+
+    /// <summary>
+    /// Adds a script with its fields set before its Awake and OnEnable, as a scene would.
+    /// </summary>
+    public static T Add<T>(GameObject go, Action<T> set = null) where T : Component
+    {
+        bool active = go.activeSelf;
+        go.SetActive(false);
+        T c = go.AddComponent<T>();
+        set?.Invoke(c);
+        go.SetActive(active);
+        return c;
+    }
+
+    public static GameObject Prefab(string path, Action<GameObject> build = null)
+    {
+        GameObject go = Ui(path.Substring(path.LastIndexOf('/') + 1), null, false);
+        build?.Invoke(go);
+        Host.AddAsset(path, go);
+        return go;
+    }
+
+    /// <summary>
+    /// The game scene's canvas: Canvas/Panel with its roots, the bag and the tool panel.
+    /// </summary>
+    public static Transform Panel()
+    {
+        Transform panel = Ui("Panel", new GameObject("Canvas").transform).transform;
+        Ui("Mains", panel);
+        Ui("VagueMain", Ui("Secondary", panel).transform);
+        Ui("OpeningTool", Ui("BG", Ui("Using", panel, false).transform).transform);
+        Ui("TipsRoot", panel, false);
+        Ui("ShopRoot", panel, false);
+        Button("Bag", panel);
+        GameObject toolPanel = Ui("ToolPanel", panel, false);
+        Ui("Content", Ui("Viewport", toolPanel.transform).transform);
+        Add<Tools>(toolPanel, t =>
+        {
+            t.rightTool = toolPanel.transform;
+            t.hide = Button("Hide", toolPanel.transform).transform;
+        });
+        toolPanel.SetActive(true);
+        Prefab("BackToMain", b => b.AddComponent<UIDO>());
+        Prefab("Tools/Tool", t =>
+        {
+            Ui("Icon", t.transform);
+            t.AddComponent<ClickOnTools>();
+        });
+        Host.Frame();
+        PanelManager.GetInstance();
+        return panel;
+    }
+
+    public static GameObject Level(string name)
+    {
+        return Ui(name, PanelManager.mainRoot);
+    }
+
+    public static Transform Slot(string name)
+    {
+        return Tools.ToolRoot.Find(name);
+    }
+
+    /// <summary>
+    /// Puts a tool in the bag and selects it by clicking its slot.
+    /// </summary>
+    public static Transform Hold(string name, int times = 1, bool canOpen = false, string combineName = "")
+    {
+        if (Slot(name) == null)
+        {
+            Tools.InitTools(name, name, canOpen, times, combineName);
+        }
+        Host.Click(Slot(name).gameObject);
+        return Slot(name);
+    }
+
+    public static string Output(Action action)
+    {
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+
+    public static void LoadTips()
+    {
+        new GameObject("ReadXml").AddComponent<ReadXml>();
+        Host.Frame();
+    }
+}
