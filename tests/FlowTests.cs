@@ -6,60 +6,29 @@ using Xunit;
 
 public class FlowTests
 {
-    static Menu BuildMenu()
-    {
-        Transform canvas = new GameObject("Canvas").transform;
-        GameObject go = new GameObject("Menu");
-        return Game.Add<Menu>(go, m =>
-        {
-            m.SM = Game.Ui("SM", canvas).transform;
-            Game.Button("Play", m.SM);
-            Game.Button("ADS", m.SM);
-            m.LC = Game.Ui("LC", canvas).transform;
-            m.L1 = Game.Button("L1", m.LC).transform;
-            m.L2 = Game.Button("L2", m.LC).transform;
-            m.L3 = Game.Button("L3", m.LC).transform;
-            m.L4 = Game.Button("L4", m.LC).transform;
-            foreach (Transform level in new[] { m.L2, m.L3, m.L4 })
-            {
-                Game.Button("Buy", level);
-            }
-            m.Close = Game.Button("Close", m.LC).transform;
-            m.unLockText = Game.Ui("UnLockText", canvas);
-            Game.Button("Close", m.unLockText.transform);
-            m.blackBG = Game.Ui("BlackBG", canvas);
-        });
-    }
-
-    static int LoadedScene()
-    {
-        Host.Frame();
-        return SceneManager.GetActiveScene().buildIndex;
-    }
-
     [Fact]
     public void MainMenu_PlayStartsSavedLevelOrFirst()
     {
         Game.Fresh();
-        Host.AddScene(1, () => BuildMenu());
-        Menu menu = BuildMenu();
+        Game.Scenes();
+        Menu menu = Game.BuildMenu();
         Host.Frame();
+        GameObject play = menu.SM.Find("Play").gameObject;
 
-        Host.Click(menu.SM.Find("Play").gameObject);
+        Host.Click(play);
         Assert.Equal(1, GameStart.level);
-        Assert.Equal(1, LoadedScene());
-
         PlayerPrefs.SetInt("Level", 3);
-        Host.Frame();
-        Host.Click(Menu.instance.SM.Find("Play").gameObject);
+        Host.Click(play);
+
         Assert.Equal(3, GameStart.level);
+        Assert.Equal(1, Game.LoadedScene());
     }
 
     [Fact]
     public void MainMenu_CloseTweensLevelsBackAndSwapsPanels()
     {
         Game.Fresh();
-        Menu menu = BuildMenu();
+        Menu menu = Game.BuildMenu();
         menu.L1.position = new Vector3(2, 3, 0);
         Host.Frame();
         menu.L1.position = new Vector3(9, 9, 0);
@@ -78,7 +47,7 @@ public class FlowTests
     public void MainMenu_UnlockedLevel3StartsLevel6()
     {
         Game.Fresh();
-        Menu menu = BuildMenu();
+        Menu menu = Game.BuildMenu();
         Host.Frame();
         menu.UnlockLevel3();
 
@@ -92,7 +61,7 @@ public class FlowTests
     public void LoadingScreen_TypesTextThenLoadsGame()
     {
         Game.Fresh();
-        Host.AddScene(2, () => { });
+        Game.Scenes();
         GameObject loading = new GameObject("Loading");
         Transform wheel = new GameObject("Wheel").transform;
         wheel.SetParent(loading.transform);
@@ -102,10 +71,10 @@ public class FlowTests
 
         Host.Run(0.98f);
         Assert.Equal("Loading...", text.text);
-        Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(-1, Game.LoadedScene());
 
         Host.Run(1.1f);
-        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(2, Game.LoadedScene());
     }
 
     [Fact]
@@ -154,10 +123,10 @@ public class FlowTests
         Assert.Equal(0f, escape.transform.Find("Texts").position.y, 3);
         Assert.False(PanelManager.GetInstance().BackToMain.activeSelf);
 
-        Host.AddScene(1, () => { });
+        Game.Scenes();
         Host.Click(escape.transform.Find("Texts/Next").gameObject);
         Assert.Equal(4, GameStart.level);
-        Assert.Equal(1, LoadedScene());
+        Assert.Equal(1, Game.LoadedScene());
     }
 
     [Fact]
@@ -165,14 +134,12 @@ public class FlowTests
     {
         Game.Fresh();
         GameObject escape = BuildEscape();
-        Host.AddScene(1, () => { });
-        Host.AddScene(0, () => { });
+        Game.Scenes();
         escape.SetActive(true);
-        LoadedScene();
-        Host.Click(escape.transform.Find("Texts/Next").gameObject);
+        Host.Frame();
         Host.Click(escape.transform.Find("Texts/Back").gameObject);
 
-        Assert.Equal(0, LoadedScene());
+        Assert.Equal(0, Game.LoadedScene());
     }
 
     static void PassLevel(int level)
@@ -184,8 +151,7 @@ public class FlowTests
             Game.Button("Yes", p.transform);
             Game.Button("No", p.transform);
         });
-        Host.AddScene(0, () => { });
-        Host.AddScene(1, () => { });
+        Game.Scenes();
         new GameObject("Through").AddComponent<LevelThrough>();
         Host.Frame();
     }
@@ -202,7 +168,7 @@ public class FlowTests
         Assert.Contains("OpenURL: " + UIDO.pjAddress, output);
         Assert.Equal(6, PlayerPrefs.GetInt("PJ"));
         Assert.Equal(2, GameStart.level);
-        Assert.Equal(1, LoadedScene());
+        Assert.Equal(1, Game.LoadedScene());
     }
 
     [Fact]
@@ -226,9 +192,9 @@ public class FlowTests
         Game.Fresh();
         PlayerPrefs.SetInt("PJ", 6);
         PassLevel(5);
-        Host.Run(0.6f);
+        Host.Run(0.5f);
 
-        Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(0, Game.LoadedScene());
         Assert.Equal(5, GameStart.level);
     }
 

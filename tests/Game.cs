@@ -141,6 +141,82 @@ static class Game
         return output.ToString();
     }
 
+    /// <summary>
+    /// Scenes 0 to 2, each leaving a marker named "Scene" + index.
+    /// </summary>
+    public static void Scenes()
+    {
+        for (int i = 0; i < 3; i++)
+        {
+            string marker = "Scene" + i;
+            Host.AddScene(i, () => new GameObject(marker));
+        }
+    }
+
+    /// <summary>
+    /// Runs a frame and tells which marked scene is loaded, -1 for none.
+    /// </summary>
+    public static int LoadedScene()
+    {
+        Host.Frame();
+        for (int i = 0; i < 3; i++)
+        {
+            if (GameObject.Find("Scene" + i) != null)
+            {
+                return i;
+            }
+        }
+        return -1;
+    }
+
+    public static Menu BuildMenu()
+    {
+        Transform canvas = new GameObject("Canvas").transform;
+        return Add<Menu>(new GameObject("Menu"), m =>
+        {
+            m.SM = Ui("SM", canvas).transform;
+            Button("Play", m.SM);
+            Button("ADS", m.SM);
+            m.LC = Ui("LC", canvas).transform;
+            m.L1 = Button("L1", m.LC).transform;
+            m.L2 = Button("L2", m.LC).transform;
+            m.L3 = Button("L3", m.LC).transform;
+            m.L4 = Button("L4", m.LC).transform;
+            foreach (Transform level in new[] { m.L2, m.L3, m.L4 })
+            {
+                Button("Buy", level);
+            }
+            m.Close = Button("Close", m.LC).transform;
+            m.unLockText = Ui("UnLockText", canvas);
+            Button("Close", m.unLockText.transform);
+            m.blackBG = Ui("BlackBG", canvas);
+        });
+    }
+
+    public static void CoinPanel()
+    {
+        Prefab("CreateGoldPanel", p =>
+        {
+            Label("Count", Ui("Getting", p.transform).transform);
+            Label("Text", Button("Video", p.transform).transform);
+            Label("Text", Button("Video2", p.transform).transform);
+            Button("PJ", p.transform);
+            Button("Close", Ui("Panel", p.transform).transform);
+            Label("Text", Ui("Explain", p.transform).transform);
+        });
+    }
+
+    /// <summary>
+    /// The kept purchase services of the menu scene, with the store initialized.
+    /// </summary>
+    public static void Store()
+    {
+        var services = new GameObject("Store");
+        services.AddComponent<SaveBuy>();
+        services.AddComponent<AndroidPurchase>();
+        Host.Frame();
+    }
+
     public static void LoadTips()
     {
         new GameObject("ReadXml").AddComponent<ReadXml>();

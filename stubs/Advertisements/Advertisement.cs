@@ -1,4 +1,5 @@
-// Stand-in for Unity Ads: ready once initialized, and every ad shown plays to the end.
+// Stand-in for Unity Ads: ready once initialized, and every ad shown plays to the end, its result
+// coming in the next frame.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -36,7 +37,7 @@ namespace UnityEngine.Advertisements
 
         public static void Show(string placementId, ShowOptions options)
         {
-            options.resultCallback?.Invoke(ShowResult.Finished);
+            Engine.Later(() => options.resultCallback?.Invoke(ShowResult.Finished));
         }
 
         internal static void Reset()

@@ -16,6 +16,7 @@ namespace UnityEngine
         internal static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
         internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
         static readonly List<Invocation> invokes = new List<Invocation>();
+        static readonly List<Action> later = new List<Action>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static double time;
@@ -366,6 +367,14 @@ namespace UnityEngine
             invokes.Add(new Invocation { owner = owner, method = method, due = time + delay, rate = rate });
         }
 
+        /// <summary>
+        /// Runs an outside service's answer in the next frame.
+        /// </summary>
+        internal static void Later(Action action)
+        {
+            later.Add(action);
+        }
+
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             var co = new Coroutine { owner = owner, routine = routine };
@@ -478,6 +487,11 @@ namespace UnityEngine
                     }
                 }
             }
+            foreach (Action action in later.ToList())
+            {
+                later.Remove(action);
+                action();
+            }
             ResumeCoroutines(false);
             ResumeCoroutines(true);
             while (pendingDestroys.Count > 0)
@@ -541,6 +555,7 @@ namespace UnityEngine
             behaviours.Clear();
             pendingDestroys.Clear();
             invokes.Clear();
+            later.Clear();
             coroutines.Clear();
             scenes.Clear();
             assets.Clear();
