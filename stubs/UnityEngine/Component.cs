@@ -58,10 +58,6 @@ namespace UnityEngine
                 if (this is MonoBehaviour mb && gameObject.activeInHierarchy && mb.awoken)
                 {
                     Engine.Send(mb, value ? "OnEnable" : "OnDisable");
-                    if (!value)
-                    {
-                        Engine.StopCoroutines(mb);
-                    }
                 }
             }
         }
