@@ -107,6 +107,11 @@ static class Game
         return Ui(name, PanelManager.mainRoot);
     }
 
+    public static bool Has(string step)
+    {
+        return Steps.CheckStep(new System.Collections.Generic.List<string> { step });
+    }
+
     public static Transform Slot(string name)
     {
         return Tools.ToolRoot.Find(name);

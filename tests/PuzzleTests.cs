@@ -5,11 +5,6 @@ using Xunit;
 
 public class PuzzleTests
 {
-    static bool Has(string step)
-    {
-        return Steps.CheckStep(new List<string> { step });
-    }
-
     static Text Key(string text)
     {
         return Game.Label("Key", null, text);
@@ -58,13 +53,13 @@ public class PuzzleTests
 
         Click(first.gameObject, 1);
         Click(second.gameObject, 8);
-        Assert.False(Has("Numbers"));
+        Assert.False(Game.Has("Numbers"));
         Click(second.gameObject, 1);
         Click(word.gameObject, 1);
-        Assert.False(Has("Word"));
+        Assert.False(Game.Has("Word"));
         Click(word.gameObject, 1);
 
-        Assert.True(Has("Numbers") && Has("Word"));
+        Assert.True(Game.Has("Numbers") && Game.Has("Word"));
         Assert.True(open.activeSelf && shown.activeSelf && gone == null);
         Assert.False(Host.Click(second.gameObject));
         Assert.Equal("9", second.text);
@@ -96,7 +91,7 @@ public class PuzzleTests
         Assert.Equal(Color.white, b.GetComponent<Image>().color);
         Click(b, 1);
 
-        Assert.True(open.activeSelf && close == null && Has("Colours"));
+        Assert.True(open.activeSelf && close == null && Game.Has("Colours"));
         open.SetActive(false);
         Click(b, 3);
         Assert.False(open.activeSelf);
@@ -132,7 +127,7 @@ public class PuzzleTests
         Assert.False(open.activeSelf);
         Click(b, 1);
 
-        Assert.True(open.activeSelf && Has("Pictures"));
+        Assert.True(open.activeSelf && Game.Has("Pictures"));
         Click(a, 1);
         Assert.Equal("1", a.GetComponent<Image>().sprite.name);
     }
@@ -178,7 +173,7 @@ public class PuzzleTests
         Host.MouseDown(b);
         Host.Run(0.2f);
 
-        Assert.True(open.activeSelf && Has("Dials"));
+        Assert.True(open.activeSelf && Game.Has("Dials"));
         Host.MouseDown(a);
         Host.Run(0.2f);
         Assert.Equal(90f, a.transform.eulerAngles.z, 2);
@@ -213,7 +208,7 @@ public class PuzzleTests
         Assert.False(open.activeSelf);
         Click(b, 1);
 
-        Assert.True(open.activeSelf && Has("Abacus"));
+        Assert.True(open.activeSelf && Game.Has("Abacus"));
         Assert.Equal(2f, b.transform.position.x, 3);
         Click(a, 1);
         Assert.Equal(1f, a.transform.position.x, 3);
@@ -250,7 +245,7 @@ public class PuzzleTests
         Click(keys[0], 1);
         Click(keys[2], 1);
 
-        Assert.True(Has("Keypad"));
+        Assert.True(Game.Has("Keypad"));
     }
 
     [Fact]
@@ -268,7 +263,7 @@ public class PuzzleTests
         Click(keys[1], 1);
         Click(keys[2], 1);
 
-        Assert.True(Has("Keypad"));
+        Assert.True(Game.Has("Keypad"));
     }
 
     [Fact]
@@ -298,11 +293,11 @@ public class PuzzleTests
         Assert.Equal(180f, dial.eulerAngles.z, 2);
         Click(left.gameObject, 1);
         Assert.Equal(0f, dial.eulerAngles.z, 2);
-        Assert.False(Has("Clock"));
+        Assert.False(Game.Has("Clock"));
         Click(left.gameObject, 1);
         Click(right.gameObject, 1);
 
-        Assert.True(Has("Clock") && shown.activeSelf);
+        Assert.True(Game.Has("Clock") && shown.activeSelf);
         Assert.False(left.interactable || right.interactable);
     }
 
@@ -375,7 +370,7 @@ public class PuzzleTests
         Assert.False(open.activeSelf);
         Click(b, 1);
 
-        Assert.True(open.activeSelf && Has("Lights") && check.finish);
+        Assert.True(open.activeSelf && Game.Has("Lights") && check.finish);
         Assert.True(b.transform.GetChild(2).gameObject.activeSelf);
         Click(b, 1);
         Assert.True(b.transform.GetChild(2).gameObject.activeSelf);
@@ -411,7 +406,7 @@ public class PuzzleTests
         Host.Run(0.6f);
 
         Assert.Equal(2f, tiles[0].transform.position.x, 3);
-        Assert.True(open.activeSelf && Has("Tiles"));
+        Assert.True(open.activeSelf && Game.Has("Tiles"));
         Assert.False(Host.Click(tiles[2]));
     }
 
@@ -569,7 +564,7 @@ public class PuzzleTests
 
         Host.Click(btn1.gameObject);
         Assert.True(mask.activeSelf && key1.activeSelf && !keyA.activeSelf);
-        Assert.True(click1.activeSelf && !clickA.activeSelf && Has("NumKALP"));
+        Assert.True(click1.activeSelf && !clickA.activeSelf && Game.Has("NumKALP"));
         Host.Click(btnA.gameObject);
         Assert.True(keyA.activeSelf && clickA.activeSelf && !click1.activeSelf);
 
@@ -640,7 +635,7 @@ public class PuzzleTests
         new GameObject("Water").AddComponent<L1Stone2_FullWarter>();
 
         Host.Run(1.05f);
-        Assert.True(Has("L1FullWarter"));
+        Assert.True(Game.Has("L1FullWarter"));
         Assert.True(room.Find("SeaWarter").GetComponent<Image>().enabled);
         Assert.Null(room.Find("Loads/StoneSwitch"));
         Assert.False(room.Find("Whale").gameObject.activeSelf);

@@ -5,11 +5,6 @@ using Xunit;
 
 public class ToolTests
 {
-    static bool Has(string step)
-    {
-        return Steps.CheckStep(new List<string> { step });
-    }
-
     static GameObject Item(string name, System.Action<PickUpTool> set)
     {
         return Game.Add(Game.Ui(name, PanelManager.pageRoot), set).gameObject;
@@ -35,7 +30,7 @@ public class ToolTests
         Transform slot = Game.Slot("Key");
         Assert.NotNull(slot);
         Assert.Equal("CanOpen", slot.tag);
-        Assert.True(Has("Key") && Has("GotKey"));
+        Assert.True(Game.Has("Key") && Game.Has("GotKey"));
         Assert.True(inRoom == null);
         Assert.True(key == null);
     }
@@ -132,7 +127,7 @@ public class ToolTests
 
         Assert.True(open.activeSelf && shown.activeSelf);
         Assert.True(close == null && gone == null);
-        Assert.True(Has("DoorOpen"));
+        Assert.True(Game.Has("DoorOpen"));
         Assert.NotNull(Game.Slot("Key"));
         Assert.False(Host.Click(door.gameObject));
     }
@@ -170,7 +165,7 @@ public class ToolTests
         Host.Run(0.6f);
         Assert.Equal(1f, show.GetComponent<Image>().color.a, 3);
         Assert.True(final.activeSelf);
-        Assert.True(Has("Glued"));
+        Assert.True(Game.Has("Glued"));
         Assert.Null(Game.Slot("Glue"));
         Assert.True(hide != null);
         Host.Run(0.6f);
@@ -207,14 +202,14 @@ public class ToolTests
         Host.Click(put.gameObject);
         Assert.True(put.openTars[0].activeSelf);
         Assert.False(put.openTars[1].activeSelf);
-        Assert.False(Has("Done"));
+        Assert.False(Game.Has("Done"));
 
         Game.Hold("B");
         Host.Click(put.gameObject);
         Host.Frame();
 
         Assert.True(put.finalOpenTars[0].activeSelf);
-        Assert.True(Has("Done"));
+        Assert.True(Game.Has("Done"));
         Assert.True(put == null);
     }
 
@@ -228,13 +223,13 @@ public class ToolTests
         Host.Click(combine.gameObject);
         Host.Click(combine.gameObject);
         Assert.NotNull(Game.Slot("A"));
-        Assert.False(Has("Done"));
+        Assert.False(Game.Has("Done"));
 
         Game.Hold("B");
         Host.Click(combine.gameObject);
         Host.Frame();
 
-        Assert.True(Has("Done"));
+        Assert.True(Game.Has("Done"));
         Assert.False(combine.openTars[2].activeSelf);
         Assert.True(combine == null);
     }
@@ -256,13 +251,13 @@ public class ToolTests
             d.closePath = "Gone";
         }).gameObject;
         Host.Click(hint);
-        Assert.False(Has("Lit"));
+        Assert.False(Game.Has("Lit"));
 
         Game.Hold("Light");
         Host.Click(hint);
         Host.Run(1.1f);
 
-        Assert.True(Has("Lit") && shown.activeSelf);
+        Assert.True(Game.Has("Lit") && shown.activeSelf);
         Assert.True(gone == null && hint == null);
     }
 

@@ -33,7 +33,7 @@ namespace UnityEngine
             public float rate;
         }
 
-        static MethodInfo Find(Type type, string name, bool inherited)
+        static MethodInfo Find(Type type, string name)
         {
             if (methods.TryGetValue((type, name), out MethodInfo found))
             {
@@ -43,7 +43,7 @@ namespace UnityEngine
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
                 found = t.GetMethods(flags).FirstOrDefault(m => m.Name == name && m.GetParameters().Length == 0);
-                if (found != null || !inherited)
+                if (found != null)
                 {
                     break;
                 }
@@ -56,11 +56,7 @@ namespace UnityEngine
         {
             try
             {
-                object result = method.Invoke(target, null);
-                if (result is IEnumerator routine && target is MonoBehaviour mb)
-                {
-                    StartCoroutine(mb, routine);
-                }
+                method.Invoke(target, null);
             }
             catch (TargetInvocationException e)
             {
@@ -73,7 +69,7 @@ namespace UnityEngine
         /// </summary>
         internal static void Send(MonoBehaviour mb, string message)
         {
-            MethodInfo m = Find(mb.GetType(), message, true);
+            MethodInfo m = Find(mb.GetType(), message);
             if (m != null)
             {
                 Call(mb, m);
@@ -416,10 +412,6 @@ namespace UnityEngine
             {
                 co.resumeAt = time + wait.seconds;
             }
-            else if (co.waitingOn is IEnumerator nested)
-            {
-                co.waitingOn = StartCoroutine(co.owner, nested);
-            }
         }
 
         static bool Ready(Coroutine co)
@@ -436,8 +428,6 @@ namespace UnityEngine
                     return op.isDone;
                 case CustomYieldInstruction custom:
                     return !custom.keepWaiting;
-                case Coroutine nested:
-                    return nested.done;
                 default:
                     return frameCount > co.frame;
             }
@@ -480,7 +470,7 @@ namespace UnityEngine
                     {
                         invokes.Remove(inv);
                     }
-                    MethodInfo m = Find(inv.owner.GetType(), inv.method, true);
+                    MethodInfo m = Find(inv.owner.GetType(), inv.method);
                     if (m != null)
                     {
                         Call(inv.owner, m);
