@@ -60,7 +60,7 @@ static class Program
         services.AddComponent<SaveBuy>();
         services.AddComponent<AndroidPurchase>();
         services.AddComponent<UnityAD>();
-        services.AddComponent<ADS>();
+        new GameObject("ADS").AddComponent<ADS>();
         services.AddComponent<ReadXml>();
         PJSwitch pjSwitch = services.AddComponent<PJSwitch>();
         pjSwitch.switchID = "1";

@@ -43,14 +43,16 @@ public class Door : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
 			{
 				return;
 			}
-			// A use is counted only when the right tool is held, before the step check, so a
-			// failed step check still uses it up.
-			Tools.usingTool.GetComponent<ClickOnTools>().DecreaseUseTims();
 		}
 		// An empty Step_Need skips the check entirely.
 		if (this.Step_Need.Count > 0 && !Steps.CheckStep(this.Step_Need))
 		{
 			return;
+		}
+		if (!string.IsNullOrEmpty(this.ToolName))
+		{
+			// A use is counted only once the right tool is held and the step check has passed.
+			Tools.usingTool.GetComponent<ClickOnTools>().DecreaseUseTims();
 		}
 		if (!string.IsNullOrEmpty(this.Step_Add))
 		{

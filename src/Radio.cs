@@ -31,7 +31,7 @@ public class Radio : MonoBehaviour,IPointerClickHandler {
         
         // If none were lit, or all were lit (activeCount == childCount), only child 0 is turned
         // on, so the count wraps around.
-        if (activeCount == 0)
+        if (activeCount == 0 || activeCount == transform.childCount)
         {
             transform.GetChild(0).gameObject.SetActive(true);
         }

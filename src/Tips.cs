@@ -198,9 +198,7 @@ public class Tips : MonoBehaviour {
                 PanelManager.GetInstance().shopRoot.gameObject.SetActive(false);
 
             });
-            // The single-level label shows the price of "school_ad", while the button buys the
-            // level tips product.
-            tr.Find("Panel/BuyLevelTips/BuyLevelT").GetComponent<Text>().text += AndroidPurchase.instance.ShowPrice("school_ad");
+            tr.Find("Panel/BuyLevelTips/BuyLevelT").GetComponent<Text>().text += AndroidPurchase.instance.ShowPrice("school_level" + GameStart.level + "tips");
             tr.Find("Panel/BuyAllTips/AllTipsT").GetComponent<Text>().text += AndroidPurchase.instance.ShowPrice("school_alltips");
         }
         tr.gameObject.SetActive(true);

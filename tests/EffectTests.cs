@@ -116,6 +116,21 @@ public class EffectTests
     }
 
     [Fact]
+    public void MaterialFactory_OneMaterialPerShaderNamedAfterItDestroyedOnDispose()
+    {
+        Game.Fresh();
+        var factory = new MaterialFactory();
+        Material bloom = factory.Get("Hidden/Post FX/Bloom");
+
+        Assert.Same(bloom, factory.Get("Hidden/Post FX/Bloom"));
+        Assert.NotSame(bloom, factory.Get("Hidden/Post FX/Grain"));
+        Assert.Equal("PostFX - Bloom", bloom.name);
+        factory.Dispose();
+        Host.Frame();
+        Assert.True(bloom == null);
+    }
+
+    [Fact]
     public void FinalFlash_BloomRisesShowsNextThenFallsAndHidesLast()
     {
         Game.Fresh();

@@ -287,7 +287,7 @@ public class PanelTests
         Game.Fresh();
         GameObject button = HintButton();
         Game.Store();
-        AndroidPurchase.instance.controller.products.WithID("school_ad").metadata.localizedPriceString = "$1";
+        AndroidPurchase.instance.controller.products.WithID("school_level1tips").metadata.localizedPriceString = "$1";
         AndroidPurchase.instance.controller.products.WithID("school_alltips").metadata.localizedPriceString = "$3";
         Game.Prefab("TipsShop", p =>
         {

@@ -350,7 +350,7 @@ public class PuzzleTests
     }
 
     [Fact]
-    public void LightDials_OpenOnRightCountsThenStop()
+    public void LightDials_WrapAndOpenOnRightCountsThenStop()
     {
         Game.Fresh();
         GameObject a = Dial("A");
@@ -365,7 +365,10 @@ public class PuzzleTests
         });
         Host.Frame();
 
-        Click(a, 2);
+        Click(a, 4);
+        Assert.True(a.transform.GetChild(0).gameObject.activeSelf);
+        Assert.False(a.transform.GetChild(1).gameObject.activeSelf);
+        Click(a, 1);
         Click(b, 2);
         Assert.False(open.activeSelf);
         Click(b, 1);

@@ -97,7 +97,7 @@ public class ToolTests
     }
 
     [Fact]
-    public void Door_WrongToolDoesNothingRightToolUsedOnce()
+    public void Door_WrongToolOrMissingStepKeepsToolRightToolUsedOnce()
     {
         Game.Fresh();
         Game.Panel();
@@ -109,6 +109,7 @@ public class ToolTests
         Door door = Game.Add<Door>(Game.Ui("Door"), d =>
         {
             d.ToolName = "Key";
+            d.Step_Need = new List<string> { "Found" };
             d.Step_Add = "DoorOpen";
             d.SceneName = "L1";
             d.Path_Open = new List<string> { "Shown" };
@@ -121,14 +122,20 @@ public class ToolTests
         Host.Click(door.gameObject);
         Assert.False(open.activeSelf);
 
-        Game.Hold("Key", 2);
+        Game.Hold("Key");
+        Host.Click(door.gameObject);
+        Host.Frame();
+        Assert.False(open.activeSelf);
+        Assert.NotNull(Game.Slot("Key"));
+
+        Steps.AddStep("Found");
         Host.Click(door.gameObject);
         Host.Frame();
 
         Assert.True(open.activeSelf && shown.activeSelf);
         Assert.True(close == null && gone == null);
         Assert.True(Game.Has("DoorOpen"));
-        Assert.NotNull(Game.Slot("Key"));
+        Assert.Null(Game.Slot("Key"));
         Assert.False(Host.Click(door.gameObject));
     }
 

@@ -1,4 +1,5 @@
-// Stand-in for Unity's post-processing package: a profile whose bloom intensity can be read and set.
+// Stand-in for Unity's post-processing package: a profile whose bloom intensity can be read and set, and
+// a camera behaviour that puts that intensity on its bloom material each frame.
 namespace UnityEngine.PostProcessing
 {
     public class BloomModel
@@ -29,6 +30,28 @@ namespace UnityEngine.PostProcessing
     public class PostProcessingBehaviour : MonoBehaviour
     {
         public PostProcessingProfile profile;
+
+        MaterialFactory m_MaterialFactory;
+
+        void OnEnable()
+        {
+            m_MaterialFactory = new MaterialFactory();
+        }
+
+        void OnDisable()
+        {
+            m_MaterialFactory.Dispose();
+            m_MaterialFactory = null;
+        }
+
+        void Update()
+        {
+            float intensity = profile.bloom.settings.bloom.intensity;
+            if (intensity > 0f)
+            {
+                m_MaterialFactory.Get("Hidden/Post FX/Bloom").SetFloat(Shader.PropertyToID("_Intensity"), intensity);
+            }
+        }
     }
 
     public static class GraphicsUtils
