@@ -13,7 +13,7 @@ public class AndroidPurchase : MonoBehaviour, IStoreListener
     public IStoreController controller;
 
     // Index + 1 is the level whose tips the product unlocks.
-    private static readonly string[] tipsIDs = {
+    public static readonly string[] tipsIDs = {
         PurchaseProcess.AllTipsID1, PurchaseProcess.AllTipsID2, PurchaseProcess.AllTipsID3,
         PurchaseProcess.AllTipsID4, PurchaseProcess.AllTipsID5, PurchaseProcess.AllTipsID6
     };

@@ -198,7 +198,7 @@ public class Tips : MonoBehaviour {
                 PanelManager.GetInstance().shopRoot.gameObject.SetActive(false);
 
             });
-            tr.Find("Panel/BuyLevelTips/BuyLevelT").GetComponent<Text>().text += AndroidPurchase.instance.ShowPrice("school_level" + GameStart.level + "tips");
+            tr.Find("Panel/BuyLevelTips/BuyLevelT").GetComponent<Text>().text += AndroidPurchase.instance.ShowPrice(AndroidPurchase.tipsIDs[GameStart.level - 1]);
             tr.Find("Panel/BuyAllTips/AllTipsT").GetComponent<Text>().text += AndroidPurchase.instance.ShowPrice("school_alltips");
         }
         tr.gameObject.SetActive(true);
