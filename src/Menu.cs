@@ -46,6 +46,9 @@ public class Menu : MonoBehaviour {
         L1.GetComponent<Button>().onClick.AddListener(() => {
             PlayGame(1);
         });
+        if (PlayerPrefs.GetInt("LevelOpen2") == 6) UnlockLevel2();
+        if (PlayerPrefs.GetInt("LevelOpen3") == 6) UnlockLevel3();
+        if (PlayerPrefs.GetInt("LevelOpen4") == 6) UnlockLevel4();
         SM.Find("Play").GetComponent<Button>().onClick.AddListener(() =>
         {
             ClickPlay();

@@ -47,9 +47,13 @@ public class FlowTests
     public void MainMenu_UnlockedLevel3StartsLevel6()
     {
         Game.Fresh();
+        PlayerPrefs.SetInt("LevelOpen3", 6);
         Menu menu = Game.BuildMenu();
         Host.Frame();
-        menu.UnlockLevel3();
+
+        Host.Click(menu.L2.gameObject);
+        Assert.Equal(1, GameStart.level);
+        Assert.True(menu.L2.Find("Buy").gameObject.activeSelf);
 
         Host.Click(menu.L3.gameObject);
 
