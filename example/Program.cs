@@ -47,6 +47,10 @@ static class Program
         menu.L2 = MakeButton("L2", menu.LC).transform;
         menu.L3 = MakeButton("L3", menu.LC).transform;
         menu.L4 = MakeButton("L4", menu.LC).transform;
+        foreach (Transform level in new[] { menu.L2, menu.L3, menu.L4 })
+        {
+            Make("Buy", level);
+        }
         menu.Close = MakeButton("Close", menu.LC).transform;
         menu.unLockText = Make("UnLockText", canvas, false);
         MakeButton("Close", menu.unLockText.transform);
