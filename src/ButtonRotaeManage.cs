@@ -12,14 +12,17 @@ public class ButtonRotaeManage : MonoBehaviour {
     {
         btn1.onClick.AddListener(() =>
         {
-            // Each button stays disabled until its own 0.2 s turn completes, so quick repeat
-            // clicks cannot start a turn from a mid-tween angle.
+            // Each button stays disabled until its own 0.2 s turn completes, and a turn still
+            // running from the other button is completed first, so no turn starts from a
+            // mid-tween angle.
             btn1.interactable = false;
+            rotationTar.DOKill(true);
             rotationTar.DORotate(new Vector3(0, 0, rotationTar.rotation.eulerAngles.z + rotateAngle), 0.2f).OnComplete(()=> { btn1.interactable = true; })   ;
         });
         btn2.onClick.AddListener(() =>
         {
             btn2.interactable = false;
+            rotationTar.DOKill(true);
             rotationTar.DORotate(new Vector3(0, 0, rotationTar.rotation.eulerAngles.z - rotateAngle), 0.2f).OnComplete(() => { btn2.interactable = true; });
         });
     }

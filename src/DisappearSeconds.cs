@@ -61,9 +61,9 @@ public class DisappearSeconds : MonoBehaviour, IPointerClickHandler, IEventSyste
 	{
 		if (this.FadeOrNot)
 		{
-			// Looping fade pulses alpha between the current value and fadeNums on an Image only,
-			// even when IsText is set.
-			base.GetComponent<Image>().DOFade(this.fadeNums, 1f).SetLoops(-1);
+			// Looping fade pulses alpha between the current value and fadeNums on the Image, or on
+			// the Text when IsText is set.
+			base.GetComponent<Graphic>().DOFade(this.fadeNums, 1f).SetLoops(-1);
 		}
 	}
 
@@ -182,16 +182,14 @@ public class DisappearSeconds : MonoBehaviour, IPointerClickHandler, IEventSyste
 			}
 			else if (!this.IsText)
 			{
-				// The hide branch uses SecondsToDisappear while the destroy branch uses
-				// DisappearMyselfTime.
-				base.GetComponent<Image>().DOFade(0f, this.SecondsToDisappear).OnComplete(delegate
+				base.GetComponent<Image>().DOFade(0f, this.DisappearMyselfTime).OnComplete(delegate
 				{
 					base.gameObject.SetActive(false);
 				});
 			}
 			else
 			{
-				base.GetComponent<Text>().DOFade(0f, this.SecondsToDisappear).OnComplete(delegate
+				base.GetComponent<Text>().DOFade(0f, this.DisappearMyselfTime).OnComplete(delegate
 				{
 					base.gameObject.SetActive(false);
 				});

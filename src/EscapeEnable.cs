@@ -16,27 +16,36 @@ public class EscapeEnable : MonoBehaviour
 	private void OnEnable()
 	{
 		SoundsManager.PlaySound_Congratulation();
-		base.gameObject.AddComponent<UIDO>().BackToMain();
+		// The UIDOs and the button handlers are added on the first enable only, so enabling again
+		// stacks no duplicates.
+		bool first = base.GetComponent<UIDO>() == null;
+		if (first)
+		{
+			base.gameObject.AddComponent<UIDO>();
+		}
+		base.GetComponent<UIDO>().BackToMain();
 		PanelManager.GetInstance().BackToMain.SetActive(false);
 		if (PanelManager.mainRoot.Find(this.sceneName + "/DoorOpen") != null)
 		{
 			PanelManager.mainRoot.Find(this.sceneName + "/DoorOpen").gameObject.SetActive(true);
 		}
 		PanelManager.mainRoot.Find(this.sceneName + "/Escape/Texts").DOMoveY(0f, 1f, false).SetEase(Ease.OutBounce);
-		// Listeners are added on every enable, so re-enabling stacks duplicate handlers.
-		PanelManager.mainRoot.Find(this.sceneName + "/Escape/Texts/Back").GetComponent<Button>().onClick.AddListener(delegate()
+		if (first)
 		{
-			base.GetComponent<UIDO>().BackToMenu();
-		});
-		Transform transform = PanelManager.mainRoot.Find(this.sceneName + "/Escape/Texts/Next");
-		if (transform != null)
-		{
-			transform.gameObject.AddComponent<UIDO>().GetComponent<Button>().onClick.AddListener(delegate()
+			PanelManager.mainRoot.Find(this.sceneName + "/Escape/Texts/Back").GetComponent<Button>().onClick.AddListener(delegate()
 			{
-				// Moves to the next level and reloads scene index 1.
-				GameStart.level++;
-				SceneManager.LoadScene(1);
+				base.GetComponent<UIDO>().BackToMenu();
 			});
+			Transform transform = PanelManager.mainRoot.Find(this.sceneName + "/Escape/Texts/Next");
+			if (transform != null)
+			{
+				transform.gameObject.AddComponent<UIDO>().GetComponent<Button>().onClick.AddListener(delegate()
+				{
+					// Moves to the next level and reloads scene index 1.
+					GameStart.level++;
+					SceneManager.LoadScene(1);
+				});
+			}
 		}
 		// Unlocks the next level by key, e.g. level 3 writes "LevelOpen4".
 		PlayerPrefs.SetInt("LevelOpen" + (GameStart.level + 1), 6);

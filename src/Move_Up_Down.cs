@@ -15,9 +15,16 @@ public class Move_Up_Down : MonoBehaviour,IPointerClickHandler
     public int times = 4;
     public Ease easeType = Ease.OutBack;
     public float delayTime = 0.2f;
+    private bool moving;
     public void OnPointerClick(PointerEventData eventData)
     {
-        // Each click schedules another run, so fast clicks start overlapping tweens.
+        // A click while the item still moves is ignored, so no second run starts from a displaced
+        // position.
+        if (moving)
+        {
+            return;
+        }
+        moving = true;
         Invoke("MoveUpDown", delayTime);
     }
     void Start()
@@ -40,6 +47,7 @@ public class Move_Up_Down : MonoBehaviour,IPointerClickHandler
             // up, down, up, down.
             transform.DOMoveY(transform.position.y + upDistance, moveTime).SetEase(easeType).SetLoops(times, LoopType.Yoyo).OnKill(() =>
             {
+                moving = false;
                 // OnKill also fires when the tween ends normally, so the object is destroyed after
                 // the last loop unless stayNotDestroy is set.
                 if (!stayNotDestroy)
@@ -52,6 +60,7 @@ public class Move_Up_Down : MonoBehaviour,IPointerClickHandler
         {
             transform.DOMoveX(transform.position.x + upDistance, moveTime).SetEase(easeType).SetLoops(times, LoopType.Yoyo).OnKill(() =>
             {
+                moving = false;
                 if (!stayNotDestroy)
                 {
                     Destroy(this.gameObject);

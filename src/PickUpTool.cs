@@ -198,12 +198,13 @@ public class PickUpTool : MonoBehaviour, IPointerClickHandler
 
                 _realTool.GetComponent<Image>().DOFade(0, 0.8f).OnComplete(() =>
                 {
+                    // The faded child leaves the container again, so the counts below see the same
+                    // children as in the one-object branch.
+                    _realTool.SetParent(null);
                     if (CloseUsing)
                     {
                         if (closeUsingCount >= 0)
                         {
-                            // Here transform is the parent, still under the original container, so
-                            // the count check is the same as in the one-object branch.
                             if (transform.parent.childCount == closeUsingCount + 1)
                             {
                                 PanelManager.UnLoadUsingTools();

@@ -44,6 +44,8 @@ public class Radio : MonoBehaviour,IPointerClickHandler {
                 transform.GetChild(i).gameObject.SetActive(true);
             }
         }
+        // The lock is checked against the lights shown now: one more, or one after a wrap.
+        activeCount = activeCount % transform.childCount + 1;
         check.CheckIfCorrect();
     }
 

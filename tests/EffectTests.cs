@@ -64,12 +64,20 @@ public class EffectTests
             s.times = 2;
         });
         GameObject bobber = Game.Add<Move_Up_Down>(Game.Ui("Bobber"), m => m.times = 2).gameObject;
+        GameObject clicked = Game.Add<Move_Up_Down>(Game.Ui("Clicked"), m =>
+        {
+            m.needToClick = true;
+            m.stayNotDestroy = true;
+            m.times = 2;
+        }).gameObject;
+        Host.Click(clicked);
         Transform track = Game.Ui("Track").transform;
         track.position = new Vector3(1, 2, 3);
         track.gameObject.AddComponent<NextMain>();
         shaker.SetActive(true);
 
         Host.Run(0.6f);
+        Host.Click(clicked);
         Assert.Equal(1f, bobber.transform.position.y, 1);
         Assert.Equal(1.08f, track.position.x, 2);
         Assert.Equal(0f, track.position.z);
@@ -80,6 +88,7 @@ public class EffectTests
 
         Assert.Equal(2f, shaker.transform.localScale.x, 3);
         Assert.True(bobber == null);
+        Assert.Equal(0f, clicked.transform.position.y, 3);
     }
 
     [Fact]

@@ -127,9 +127,12 @@ public class FlowTests
         Assert.Equal(0f, escape.transform.Find("Texts").position.y, 3);
         Assert.False(PanelManager.GetInstance().BackToMain.activeSelf);
 
+        escape.SetActive(false);
+        escape.SetActive(true);
         Game.Scenes();
         Host.Click(escape.transform.Find("Texts/Next").gameObject);
         Assert.Equal(4, GameStart.level);
+        Assert.Single(escape.GetComponents<UIDO>());
         Assert.Equal(1, Game.LoadedScene());
     }
 

@@ -368,15 +368,14 @@ public class PuzzleTests
         Click(a, 4);
         Assert.True(a.transform.GetChild(0).gameObject.activeSelf);
         Assert.False(a.transform.GetChild(1).gameObject.activeSelf);
-        Click(a, 1);
-        Click(b, 2);
+        Click(b, 1);
         Assert.False(open.activeSelf);
         Click(b, 1);
 
         Assert.True(open.activeSelf && Game.Has("Lights") && check.finish);
-        Assert.True(b.transform.GetChild(2).gameObject.activeSelf);
+        Assert.False(b.transform.GetChild(2).gameObject.activeSelf);
         Click(b, 1);
-        Assert.True(b.transform.GetChild(2).gameObject.activeSelf);
+        Assert.False(b.transform.GetChild(2).gameObject.activeSelf);
     }
 
     [Fact]
@@ -668,7 +667,11 @@ public class PuzzleTests
         Host.Run(0.25f);
         Assert.Equal(90f, target.eulerAngles.z, 2);
         Click(right.gameObject, 2);
+        Assert.Equal(270f, target.eulerAngles.z, 2);
 
+        Host.Click(left.gameObject);
+        Host.Run(0.1f);
+        Click(right.gameObject, 1);
         Assert.Equal(270f, target.eulerAngles.z, 2);
     }
 }

@@ -144,6 +144,7 @@ public class ServiceTests
 
         Assert.Equal("Gold X 6", Say("GoldT", "en"));
         Assert.Equal("Purchase", Say("BuyT", "en"));
+        Assert.Equal("구매", Say("BuyT", "ko"));
         Assert.Equal("金币 X 6", Say("GoldT", "zh-CN"));
         Assert.Equal("評価は、それを評価するために、開発者にとって重要なのですか？", Say("PJHead", "ja"));
         Assert.Equal("各ページのロックを解除するには5個の金貨が必要です", Language.GetEachTipsText());

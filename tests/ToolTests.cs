@@ -36,6 +36,27 @@ public class ToolTests
     }
 
     [Fact]
+    public void PickUp_ItemWithIconClosesTheUsingBarWhenLast()
+    {
+        Game.Fresh();
+        Game.Panel();
+        Transform usingRoot = PanelManager.GetInstance().usingRoot;
+        usingRoot.gameObject.SetActive(true);
+        GameObject gem = Game.Add(Game.Ui("Gem", Game.Ui("Box", usingRoot).transform), (PickUpTool p) =>
+        {
+            p.CloseUsing = true;
+            p.closeUsingCount = 0;
+        }).gameObject;
+        Game.Ui("GemIcon", gem.transform);
+
+        Host.Click(gem);
+        Host.Run(1.6f);
+
+        Assert.NotNull(Game.Slot("Gem"));
+        Assert.False(usingRoot.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void PickUp_AutoPicksUpAndMissingStepsDoNothing()
     {
         Game.Fresh();
@@ -266,6 +287,18 @@ public class ToolTests
 
         Assert.True(Game.Has("Lit") && shown.activeSelf);
         Assert.True(gone == null && hint == null);
+
+        Text note = Game.Label("Note");
+        Game.Add<DisappearSeconds>(note.gameObject, d =>
+        {
+            d.FadeOrNot = true;
+            d.IsText = true;
+        });
+        Host.Run(0.5f);
+        Assert.True(note.color.a < 1f);
+        Host.Click(note.gameObject);
+        Host.Run(1.1f);
+        Assert.True(note == null);
     }
 
     [Fact]
@@ -280,7 +313,7 @@ public class ToolTests
         });
 
         hint.SetActive(true);
-        Host.Run(1.1f);
+        Host.Run(3.1f);
 
         Assert.False(hint.activeSelf);
         Assert.Equal(0f, hint.GetComponent<Image>().color.a, 3);
