@@ -86,7 +86,7 @@ public class InputDoor : MonoBehaviour
 				this.nowKey = string.Empty;
 			}
 		}
-		else if (str != this.CorrectText.Substring(this.nowKey.Length, 1))
+		else if (this.nowKey.Length >= this.CorrectText.Length || str != this.CorrectText.Substring(this.nowKey.Length, 1))
 		{
 			this.nowKey = string.Empty;
 			// A wrong key that matches the first character restarts the entry with it, so typing

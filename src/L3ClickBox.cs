@@ -41,13 +41,12 @@ public class L3ClickBox : MonoBehaviour
     private void ChangeText(int num)
     {
         nowNum += num;
-        // Clamped at 0. The upper check only fires above 100, so values from 97 to 100 pass
-        // through unchanged.
+        // Clamped to 0..99, so the count always shows as two digits.
         if (nowNum < 0)
         {
             nowNum = 0;
         }
-        if (nowNum > 100)
+        if (nowNum > 99)
         {
             nowNum = 99;
         }

@@ -8,7 +8,8 @@ public class L3ElecticFlash : MonoBehaviour {
     public List<Image> imas;
 
     /// <summary>
-    /// Starts one second after each enable; OnDisable kills the tweens so the loop stops.
+    /// Starts one second after each enable; OnDisable cancels a pending start and kills the tweens
+    /// so the loop stops.
     /// </summary>
     private void OnEnable()
     {
@@ -45,6 +46,7 @@ public class L3ElecticFlash : MonoBehaviour {
 
     private void OnDisable()
     {
+        CancelInvoke("DoFlash");
         for (int i = 0; i < imas.Count; i++)
         {
             imas[i].DOKill();

@@ -15,14 +15,14 @@ public class RollBack : MonoBehaviour,IPointerClickHandler {
     public bool destoryRaw = true;
     public void OnPointerClick(PointerEventData eventData)
     {
-        // finish is set only in the completion callback, so clicks during the 0.4 s shrink restart
-        // the tween.
+        // finish is set as the shrink starts, so clicks during the 0.4 s shrink start no second
+        // flip.
         if (finish)
         {
             return;
         }
+        finish = true;
         transform.DOScaleX(0f, 0.4f).OnComplete(()=> {
-            finish = true;
             open.SetActive(true);
             Destroy(close);
             changeObj.SetActive(true);

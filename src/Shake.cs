@@ -20,8 +20,10 @@ public class Shake : MonoBehaviour {
     private void OnEnable()
     {
         
-        // With both axes set, total is used. The non-random branches scale only X here, while the
-        // random branches scale all axes uniformly.
+        // A tween left from an earlier enable is killed, so loops never stack.
+        transform.DOKill();
+        // With both axes set, total is used on all axes; with one axis set only that axis scales.
+        // randomDuration changes only the duration.
         if (shakeX && shakeY)
         {
             if (randomDuration)
@@ -32,14 +34,14 @@ public class Shake : MonoBehaviour {
             }
             else
             {
-                transform.DOScaleX(total, duration).SetLoops(times);
+                transform.DOScale(total, duration).SetLoops(times);
             }
         }
         else if (shakeX && !shakeY)
         {
             if (randomDuration)
             {
-                transform.DOScale(XS, Random.Range(duration * 0.8f, duration * 1.2f)).SetLoops(times);
+                transform.DOScaleX(XS, Random.Range(duration * 0.8f, duration * 1.2f)).SetLoops(times);
             }
             else
             {
@@ -50,7 +52,7 @@ public class Shake : MonoBehaviour {
         {
             if (randomDuration)
             {
-                transform.DOScale(YS, Random.Range(duration * 0.8f, duration * 1.2f)).SetLoops(times);
+                transform.DOScaleY(YS, Random.Range(duration * 0.8f, duration * 1.2f)).SetLoops(times);
             }
             else
             {

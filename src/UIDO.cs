@@ -10,8 +10,7 @@ public class UIDO : MonoBehaviour {
 
 
     /// <summary>
-    /// Static, so it outlives scenes; entries are never removed, and destroyed labels stay in the
-    /// list.
+    /// Static, so it outlives scenes; destroyed labels are dropped when a new one is added.
     /// </summary>
     public static List<Text> GoldTextAll=new List<Text>();
     public static string pjAddress = "itms-apps://store.example/review?id=1000000000";
@@ -81,6 +80,7 @@ public class UIDO : MonoBehaviour {
     //添加所有的金币text
     public static void AddGoldText(Transform t)
     {
+        GoldTextAll.RemoveAll(text => text == null);
         GoldTextAll.Add(t.GetComponent<Text>());
         UpdateGoldText();
     }

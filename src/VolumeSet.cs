@@ -17,6 +17,11 @@ public class VolumeSet : MonoBehaviour {
     void ChangeVolume(float value)
     {
 
+        // A change before the delayed assignment looks the source up at once.
+        if (audiosource == null)
+        {
+            SetsAudiosource();
+        }
         // AudioSource keeps volume within 0–1.
         audiosource.volume = value;
         

@@ -83,6 +83,11 @@ namespace UnityEngine
             Engine.AddInvoke(this, methodName, time, repeatRate);
         }
 
+        public void CancelInvoke(string methodName)
+        {
+            Engine.CancelInvoke(this, methodName);
+        }
+
         public Coroutine StartCoroutine(System.Collections.IEnumerator routine)
         {
             return Engine.StartCoroutine(this, routine);

@@ -363,6 +363,11 @@ namespace UnityEngine
             invokes.Add(new Invocation { owner = owner, method = method, due = time + delay, rate = rate });
         }
 
+        internal static void CancelInvoke(MonoBehaviour owner, string method)
+        {
+            invokes.RemoveAll(inv => inv.owner == owner && inv.method == method);
+        }
+
         /// <summary>
         /// Runs an outside service's answer in the next frame.
         /// </summary>
@@ -456,7 +461,7 @@ namespace UnityEngine
             }
             foreach (Invocation inv in invokes.ToList())
             {
-                if (inv.owner.destroyed)
+                if (inv.owner.destroyed || !invokes.Contains(inv))
                 {
                     invokes.Remove(inv);
                 }
