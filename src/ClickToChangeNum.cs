@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using System.Collections.Generic;
 
 /// <summary>
 /// Digit wheel: each click advances the Text by one digit, then asks the door to refresh its
@@ -23,7 +22,6 @@ public class ClickToChangeNum : MonoBehaviour, IPointerClickHandler
         parent.UpdateNowKey();
     }
 
-    static Dictionary<string, int> ck;
     public static void ChangText(Transform t)
     {
         // Steps 0 through 9 and wraps 9 back to 0. Text that is not a single digit is left

@@ -15,8 +15,6 @@ public class ClickToShowUI : MonoBehaviour,IPointerClickHandler {
     private Vector3 pShow;
      bool show = true;
 
-     static UnityEngine.Events.UnityAction cq;
-
     // Use this for initialization
     void Start () {
         ts = transform.Find("Mask/Things");

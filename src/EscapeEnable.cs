@@ -1,6 +1,5 @@
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -9,8 +8,6 @@ using UnityEngine.UI;
 /// </summary>
 public class EscapeEnable : MonoBehaviour
 {
-	private static UnityAction de;
-
 	public string sceneName = string.Empty;
 
 	private void OnEnable()
