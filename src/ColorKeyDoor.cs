@@ -40,12 +40,12 @@ public class ColorKeyDoor : MonoBehaviour
 	{
 		for (int i = 0; i < this.gos.Length; i++)
 		{
-			GameObject gameObject = this.gos[i];
-			ClickToChangeColor.AddClickToColor(gameObject, this, this.colors);
+			GameObject tile = this.gos[i];
+			ClickToChangeColor.AddClickToColor(tile, this, this.colors);
 			// Seed the tile's color index before it is first clicked, so OpenDoor compares against
 			// the configured start rather than zero.
-			gameObject.GetComponent<ClickToChangeColor>().x = this.startColor[i];
-			gameObject.GetComponent<Image>().color = this.colors[this.startColor[i]];
+			tile.GetComponent<ClickToChangeColor>().x = this.startColor[i];
+			tile.GetComponent<Image>().color = this.colors[this.startColor[i]];
 		}
 	}
 

@@ -92,8 +92,8 @@ public class DialogueControl : MonoBehaviour, IPointerClickHandler, IEventSystem
 		this.speaking = true;
 		this.speakingIndex = this.order[contentIndex];
 		string content = this.contents[contentIndex];
-		Transform parent = (this.order[contentIndex] != 0) ? this.posB : this.posA;
-		this.characters[this.order[contentIndex]].DOMove(parent.position, 0.4f, false).OnComplete(delegate
+		Transform place = (this.order[contentIndex] != 0) ? this.posB : this.posA;
+		this.characters[this.order[contentIndex]].DOMove(place.position, 0.4f, false).OnComplete(delegate
 		{
 			this.dialogueContent.DOText(content, (float)content.Length * 0.1f, true, ScrambleMode.None, null).SetEase(Ease.Linear).OnComplete(delegate
 			{
@@ -119,8 +119,8 @@ public class DialogueControl : MonoBehaviour, IPointerClickHandler, IEventSystem
 			this.characters[i].DOKill(false);
 			this.characters[i].position = this.rawPositions[i];
 		}
-		Transform transform = (this.order[this.dialogueNum] != 0) ? this.posB : this.posA;
-		this.characters[this.order[this.dialogueNum]].position = transform.position;
+		Transform place = (this.order[this.dialogueNum] != 0) ? this.posB : this.posA;
+		this.characters[this.order[this.dialogueNum]].position = place.position;
 		this.dialogueContent.text = this.contents[this.dialogueNum];
 		this.speaking = false;
 		this.continueText.gameObject.SetActive(true);
@@ -177,16 +177,16 @@ public class DialogueControl : MonoBehaviour, IPointerClickHandler, IEventSystem
 		{
 			if (this.open.Count > 0)
 			{
-				foreach (GameObject gameObject in this.open)
+				foreach (GameObject openTar in this.open)
 				{
-					gameObject.SetActive(true);
+					openTar.SetActive(true);
 				}
 			}
 			if (this.close.Count > 0)
 			{
-				foreach (GameObject gameObject2 in this.close)
+				foreach (GameObject closeTar in this.close)
 				{
-					UnityEngine.Object.Destroy(gameObject2);
+					UnityEngine.Object.Destroy(closeTar);
 				}
 			}
 			// The mask color is restored before hiding so a reused mask starts opaque again.
@@ -201,21 +201,21 @@ public class DialogueControl : MonoBehaviour, IPointerClickHandler, IEventSystem
 	{
 		if (this.open.Count > 0)
 		{
-			foreach (GameObject gameObject in this.open)
+			foreach (GameObject openTar in this.open)
 			{
-				if (gameObject != null)
+				if (openTar != null)
 				{
-					gameObject.SetActive(true);
+					openTar.SetActive(true);
 				}
 			}
 		}
 		if (this.close.Count > 0)
 		{
-			foreach (GameObject gameObject2 in this.close)
+			foreach (GameObject closeTar in this.close)
 			{
-				if (gameObject2 != null)
+				if (closeTar != null)
 				{
-					UnityEngine.Object.Destroy(gameObject2);
+					UnityEngine.Object.Destroy(closeTar);
 				}
 			}
 		}

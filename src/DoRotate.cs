@@ -10,7 +10,7 @@ public class DoRotate : MonoBehaviour
 {
 	private Transform tr;
 
-	private Tweener c;
+	private Tweener blink;
 
 	/// <summary>
 	/// Static fields are shared by every spinner, so one timeout covers whichever copy is showing.
@@ -23,7 +23,7 @@ public class DoRotate : MonoBehaviour
 	{
 		this.tr = base.transform.GetChild(0);
 		this.tr.GetComponent<Image>().color = Color.white;
-		this.c = this.tr.GetComponent<Image>().DOColor(Color.clear, 1f).SetLoops(-1);
+		this.blink = this.tr.GetComponent<Image>().DOColor(Color.clear, 1f).SetLoops(-1);
 	}
 
 	private void Update()
@@ -38,31 +38,31 @@ public class DoRotate : MonoBehaviour
 
 	public static void ShowRotate()
 	{
-		GameObject gameObject = GameObject.Find("Canvas/Panel/Rotating");
-		if (gameObject == null)
+		GameObject rotating = GameObject.Find("Canvas/Panel/Rotating");
+		if (rotating == null)
 		{
-			gameObject = PanelManager.GetInstance().Load(string.Empty, "Rotating", PanelManager.GetInstance().panel);
+			rotating = PanelManager.GetInstance().Load(string.Empty, "Rotating", PanelManager.GetInstance().panel);
 		}
-		gameObject.gameObject.SetActive(true);
+		rotating.gameObject.SetActive(true);
 		// Rename so a loaded clone matches the "Rotating" path that HideRotate searches.
-		gameObject.name = "Rotating";
+		rotating.name = "Rotating";
 		DoRotate.showing = true;
 		DoRotate.endTime = Time.time;
 	}
 
 	public static void HideRotate()
 	{
-		GameObject gameObject = GameObject.Find("Canvas/Panel/Rotating");
-		if (gameObject == null)
+		GameObject rotating = GameObject.Find("Canvas/Panel/Rotating");
+		if (rotating == null)
 		{
 			return;
 		}
-		gameObject.gameObject.SetActive(false);
+		rotating.gameObject.SetActive(false);
 		DoRotate.showing = false;
 	}
 
 	private void OnDisable()
 	{
-		this.c.Kill(false);
+		this.blink.Kill(false);
 	}
 }

@@ -62,22 +62,22 @@ public class Door : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
 		{
 			if (this.Path_Open.Count > 0)
 			{
-				foreach (string text in this.Path_Open)
+				foreach (string path in this.Path_Open)
 				{
-					PanelManager.mainRoot.Find(this.SceneName + "/" + text).gameObject.SetActive(true);
+					PanelManager.mainRoot.Find(this.SceneName + "/" + path).gameObject.SetActive(true);
 				}
 			}
 			if (this.Path_Close.Count > 0)
 			{
-				foreach (string text2 in this.Path_Close)
+				foreach (string path in this.Path_Close)
 				{
 					if (this.IsDestory)
 					{
-						UnityEngine.Object.Destroy(PanelManager.mainRoot.Find(this.SceneName).Find(text2).gameObject);
+						UnityEngine.Object.Destroy(PanelManager.mainRoot.Find(this.SceneName).Find(path).gameObject);
 					}
 					else
 					{
-						PanelManager.mainRoot.Find(this.SceneName).Find(text2).gameObject.SetActive(false);
+						PanelManager.mainRoot.Find(this.SceneName).Find(path).gameObject.SetActive(false);
 					}
 				}
 			}
@@ -99,23 +99,23 @@ public class Door : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
 		}
 		if (this.CloseTars.Count > 0)
 		{
-			foreach (GameObject gameObject in this.CloseTars)
+			foreach (GameObject closeTar in this.CloseTars)
 			{
 				if (this.IsDestory)
 				{
-					UnityEngine.Object.Destroy(gameObject);
+					UnityEngine.Object.Destroy(closeTar);
 				}
 				else
 				{
-					gameObject.SetActive(false);
+					closeTar.SetActive(false);
 				}
 			}
 		}
 		if (this.OpenTars.Count > 0)
 		{
-			foreach (GameObject gameObject2 in this.OpenTars)
+			foreach (GameObject openTar in this.OpenTars)
 			{
-				gameObject2.SetActive(true);
+				openTar.SetActive(true);
 			}
 		}
 		// OnlyOnce turns off raycasts so the Image gets no further clicks.

@@ -33,10 +33,10 @@ public class EscapeEnable : MonoBehaviour
 			{
 				base.GetComponent<UIDO>().BackToMenu();
 			});
-			Transform transform = PanelManager.mainRoot.Find(this.sceneName + "/Escape/Texts/Next");
-			if (transform != null)
+			Transform next = PanelManager.mainRoot.Find(this.sceneName + "/Escape/Texts/Next");
+			if (next != null)
 			{
-				transform.gameObject.AddComponent<UIDO>().GetComponent<Button>().onClick.AddListener(delegate()
+				next.gameObject.AddComponent<UIDO>().GetComponent<Button>().onClick.AddListener(delegate()
 				{
 					// Moves to the next level and reloads scene index 1.
 					GameStart.level++;

@@ -134,44 +134,44 @@ public class InputDoor : MonoBehaviour
 		{
 			if (this.OpenTarsInScene.Count > 0)
 			{
-				foreach (string text in this.OpenTarsInScene)
+				foreach (string path in this.OpenTarsInScene)
 				{
-					PanelManager.mainRoot.Find(this.SceneName).Find(text).gameObject.SetActive(true);
+					PanelManager.mainRoot.Find(this.SceneName).Find(path).gameObject.SetActive(true);
 				}
 			}
 			if (this.CloseTarsInScene.Count > 0)
 			{
-				foreach (string text2 in this.CloseTarsInScene)
+				foreach (string path in this.CloseTarsInScene)
 				{
 					if (this.IsDestory)
 					{
-						UnityEngine.Object.Destroy(PanelManager.mainRoot.Find(this.SceneName).Find(text2).gameObject);
+						UnityEngine.Object.Destroy(PanelManager.mainRoot.Find(this.SceneName).Find(path).gameObject);
 					}
 					else
 					{
-						PanelManager.mainRoot.Find(this.SceneName).Find(text2).gameObject.SetActive(false);
+						PanelManager.mainRoot.Find(this.SceneName).Find(path).gameObject.SetActive(false);
 					}
 				}
 			}
 		}
 		if (this.OpenTars.Count > 0)
 		{
-			foreach (GameObject gameObject in this.OpenTars)
+			foreach (GameObject openTar in this.OpenTars)
 			{
-				gameObject.SetActive(true);
+				openTar.SetActive(true);
 			}
 		}
 		if (this.CloseTars.Count > 0)
 		{
-			foreach (GameObject gameObject2 in this.CloseTars)
+			foreach (GameObject closeTar in this.CloseTars)
 			{
 				if (this.IsDestory)
 				{
-					UnityEngine.Object.Destroy(gameObject2);
+					UnityEngine.Object.Destroy(closeTar);
 				}
 				else
 				{
-					gameObject2.SetActive(false);
+					closeTar.SetActive(false);
 				}
 			}
 		}

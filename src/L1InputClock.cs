@@ -150,23 +150,23 @@ public class L1InputClock : InputDoor
             {
                 if (OpenTarsInScene.Count>0)
                 {
-                    foreach (var VARIABLE  in OpenTarsInScene)
+                    foreach (var path in OpenTarsInScene)
                     {
-                        PanelManager.mainRoot.Find(SceneName).Find(VARIABLE).gameObject.SetActive(true);
+                        PanelManager.mainRoot.Find(SceneName).Find(path).gameObject.SetActive(true);
                     }
                 }
             }
             if (CloseTarsInScene.Count>0)
             {
-                foreach (var VARIABLE in CloseTarsInScene)
+                foreach (var path in CloseTarsInScene)
                 {
                     if (IsDestory)
                     {
-                        Destroy(PanelManager.mainRoot.Find(SceneName).Find(VARIABLE).gameObject);
+                        Destroy(PanelManager.mainRoot.Find(SceneName).Find(path).gameObject);
                     }
                     else
                     {
-                        PanelManager.mainRoot.Find(SceneName).Find(VARIABLE).gameObject.SetActive(false);
+                        PanelManager.mainRoot.Find(SceneName).Find(path).gameObject.SetActive(false);
                     }
 
                 }
@@ -175,22 +175,22 @@ public class L1InputClock : InputDoor
         }
         if (OpenTars.Count>0)
         {
-            foreach (var VARIABLE in OpenTars)
+            foreach (var openTar in OpenTars)
             {
-                VARIABLE.SetActive(true);
+                openTar.SetActive(true);
             }
         }
         if (CloseTars.Count > 0)
         {
-            foreach (var VARIABLE in CloseTars)
+            foreach (var closeTar in CloseTars)
             {
                 if (IsDestory)
                 {
-                    Destroy(VARIABLE);
+                    Destroy(closeTar);
                 }
                 else
                 {
-                    VARIABLE.SetActive(false);
+                    closeTar.SetActive(false);
                 }
 
             }

@@ -65,11 +65,11 @@ public class RotateKeyDoor : MonoBehaviour {
     }
     void OpenDoor()
     {
-        string sssss = string.Empty;
+        string keys = string.Empty;
         for (int i = 0; i < nowKeys.Length; i++)
         {
-            sssss += nowKeys[i];
-            Debug.Log(sssss);
+            keys += nowKeys[i];
+            Debug.Log(keys);
         }
         // An empty correctKeys skips the angle check, so any rotation opens the door.
         if (correctKeys.Length > 0 && !EqualFloat(correctKeys, nowKeys, x))
