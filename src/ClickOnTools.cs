@@ -53,12 +53,12 @@ public class ClickOnTools : MonoBehaviour, IPointerClickHandler
         Transform usingRoot = PanelManager.GetInstance().usingRoot;
         usingRoot.gameObject.SetActive(true);
         Transform openingTool = usingRoot.Find("BG/OpeningTool");
-        openingTool.DOKill(false);
+        openingTool.DOKill();
         openingTool.localScale = Vector3.zero;
         openingTool.DOScale(1, 0.4f).SetEase(Ease.OutBack);
         // UnLoadUsingTools shrank the tools opened before, so a reused one is scaled back up.
         Transform tool = PanelManager.GetInstance().Load("Using", name, usingRoot).transform;
-        tool.DOKill(false);
+        tool.DOKill();
         tool.DOScale(1, 0.4f).SetEase(Ease.OutBack);
     }
 }

@@ -1,7 +1,5 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
@@ -55,22 +53,14 @@ public class ColorKeyDoor : MonoBehaviour
 		{
 			return;
 		}
-		string text = string.Empty;
+		string log = string.Empty;
 		// Only the first correctOrder.Length tiles are compared, so gos must hold at least that
 		// many entries.
 		for (int i = 0; i < this.correctOrder.Length; i++)
 		{
-			string text2 = text;
-			text = string.Concat(new object[]
-			{
-				text2,
-				this.gos[i].GetComponent<ClickToChangeColor>().x,
-				" : ",
-				this.correctOrder[i],
-				"|"
-			});
+			log += this.gos[i].GetComponent<ClickToChangeColor>().x + " : " + this.correctOrder[i] + "|";
 		}
-		Debug.Log(text);
+		Debug.Log(log);
 		// The key sound plays on every attempt, including wrong ones, before the pattern is
 		// checked.
 		SoundsManager.PlaySound_Key();
@@ -97,16 +87,16 @@ public class ColorKeyDoor : MonoBehaviour
 		{
 			if (this.IsDestory)
 			{
-				UnityEngine.Object.Destroy(this.CloseTarget);
+				Destroy(this.CloseTarget);
 			}
 			else
 			{
-				this.CloseTarget.gameObject.SetActive(false);
+				this.CloseTarget.SetActive(false);
 			}
 		}
 		if (this.OpenTarget != null)
 		{
-			this.OpenTarget.gameObject.SetActive(true);
+			this.OpenTarget.SetActive(true);
 		}
 		if (!string.IsNullOrEmpty(this.SceneName))
 		{
@@ -118,7 +108,7 @@ public class ColorKeyDoor : MonoBehaviour
 			{
 				if (this.IsDestory)
 				{
-					UnityEngine.Object.Destroy(PanelManager.mainRoot.Find(this.SceneName).Find(this.ClosePath).gameObject);
+					Destroy(PanelManager.mainRoot.Find(this.SceneName).Find(this.ClosePath).gameObject);
 				}
 				else
 				{

@@ -1,5 +1,4 @@
 using DG.Tweening;
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -9,7 +8,7 @@ using UnityEngine.UI;
 /// Two-character dialogue; order[i] picks which character speaks contents[i], and 0 means posA
 /// while any other value means posB.
 /// </summary>
-public class DialogueControl : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
+public class DialogueControl : MonoBehaviour, IPointerClickHandler
 {
 	public List<Transform> characters;
 
@@ -93,14 +92,14 @@ public class DialogueControl : MonoBehaviour, IPointerClickHandler, IEventSystem
 		this.speakingIndex = this.order[contentIndex];
 		string content = this.contents[contentIndex];
 		Transform place = (this.order[contentIndex] != 0) ? this.posB : this.posA;
-		this.characters[this.order[contentIndex]].DOMove(place.position, 0.4f, false).OnComplete(delegate
+		this.characters[this.order[contentIndex]].DOMove(place.position, 0.4f).OnComplete(delegate
 		{
-			this.dialogueContent.DOText(content, (float)content.Length * 0.1f, true, ScrambleMode.None, null).SetEase(Ease.Linear).OnComplete(delegate
+			this.dialogueContent.DOText(content, content.Length * 0.1f).SetEase(Ease.Linear).OnComplete(delegate
 			{
 				this.continueText.gameObject.SetActive(true);
-				this.continueText.DOKill(false);
+				this.continueText.DOKill();
 				this.continueText.text = string.Empty;
-				this.continueText.DOText(">>>>>>", 2f, true, ScrambleMode.None, null).SetEase(Ease.Linear).SetLoops(-1);
+				this.continueText.DOText(">>>>>>", 2f).SetEase(Ease.Linear).SetLoops(-1);
 				this.speaking = false;
 			});
 		});
@@ -112,11 +111,11 @@ public class DialogueControl : MonoBehaviour, IPointerClickHandler, IEventSystem
 	/// </summary>
 	private void FinishSpeak()
 	{
-		this.dialogueContent.DOKill(false);
+		this.dialogueContent.DOKill();
 		this.speakingIndex = this.order[this.dialogueNum];
 		for (int i = 0; i < this.characters.Count; i++)
 		{
-			this.characters[i].DOKill(false);
+			this.characters[i].DOKill();
 			this.characters[i].position = this.rawPositions[i];
 		}
 		Transform place = (this.order[this.dialogueNum] != 0) ? this.posB : this.posA;
@@ -124,15 +123,15 @@ public class DialogueControl : MonoBehaviour, IPointerClickHandler, IEventSystem
 		this.dialogueContent.text = this.contents[this.dialogueNum];
 		this.speaking = false;
 		this.continueText.gameObject.SetActive(true);
-		this.continueText.DOKill(false);
+		this.continueText.DOKill();
 		this.continueText.text = string.Empty;
-		this.continueText.DOText(">>>>>>", 2f, true, ScrambleMode.None, null).SetEase(Ease.Linear).SetLoops(-1);
+		this.continueText.DOText(">>>>>>", 2f).SetEase(Ease.Linear).SetLoops(-1);
 	}
 
 	private void NextSpeak()
 	{
-		this.dialogueContent.DOKill(false);
-		this.continueText.DOKill(false);
+		this.dialogueContent.DOKill();
+		this.continueText.DOKill();
 		this.continueText.gameObject.SetActive(false);
 		this.dialogueContent.text = string.Empty;
 		// Advancing past the last line ends the dialogue instead of indexing out of range.
@@ -144,13 +143,13 @@ public class DialogueControl : MonoBehaviour, IPointerClickHandler, IEventSystem
 		}
 		for (int i = 0; i < this.characters.Count; i++)
 		{
-			this.characters[i].DOKill(false);
+			this.characters[i].DOKill();
 		}
 		this.speaking = true;
 		// When the speaker changes, the previous one walks back home before the next line starts.
 		if (this.order[this.dialogueNum - 1] != this.order[this.dialogueNum])
 		{
-			this.characters[this.speakingIndex].DOMove(this.rawPositions[this.speakingIndex], 0.4f, false).OnComplete(delegate
+			this.characters[this.speakingIndex].DOMove(this.rawPositions[this.speakingIndex], 0.4f).OnComplete(delegate
 			{
 				this.Speaking(this.dialogueNum);
 			});
@@ -167,7 +166,7 @@ public class DialogueControl : MonoBehaviour, IPointerClickHandler, IEventSystem
 		this.ending = true;
 		for (int i = 0; i < this.characters.Count; i++)
 		{
-			this.characters[i].DOKill(false);
+			this.characters[i].DOKill();
 			this.characters[i].position = this.rawPositions[i];
 		}
 		this.dialogueContent.gameObject.SetActive(false);
@@ -186,14 +185,14 @@ public class DialogueControl : MonoBehaviour, IPointerClickHandler, IEventSystem
 			{
 				foreach (GameObject closeTar in this.close)
 				{
-					UnityEngine.Object.Destroy(closeTar);
+					Destroy(closeTar);
 				}
 			}
 			// The mask color is restored before hiding so a reused mask starts opaque again.
 			ima.color = rawContentColor;
 			ima.gameObject.SetActive(false);
 			this.ending = false;
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		});
 	}
 
@@ -215,7 +214,7 @@ public class DialogueControl : MonoBehaviour, IPointerClickHandler, IEventSystem
 			{
 				if (closeTar != null)
 				{
-					UnityEngine.Object.Destroy(closeTar);
+					Destroy(closeTar);
 				}
 			}
 		}

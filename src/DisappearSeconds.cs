@@ -1,5 +1,4 @@
 using DG.Tweening;
-using System;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -7,7 +6,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Hint that fades and then is destroyed or hidden, either on click or by itself when enabled.
 /// </summary>
-public class DisappearSeconds : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
+public class DisappearSeconds : MonoBehaviour, IPointerClickHandler
 {
 	public string UsingName = string.Empty;
 
@@ -49,11 +48,11 @@ public class DisappearSeconds : MonoBehaviour, IPointerClickHandler, IEventSyste
 	{
 		if (!this.IsText)
 		{
-			this.normalColor = base.GetComponent<Image>().color;
+			this.normalColor = GetComponent<Image>().color;
 		}
 		else
 		{
-			this.normalColor = base.GetComponent<Text>().color;
+			this.normalColor = GetComponent<Text>().color;
 		}
 	}
 
@@ -63,7 +62,7 @@ public class DisappearSeconds : MonoBehaviour, IPointerClickHandler, IEventSyste
 		{
 			// Looping fade pulses alpha between the current value and fadeNums on the Image, or on
 			// the Text when IsText is set.
-			base.GetComponent<Graphic>().DOFade(this.fadeNums, 1f).SetLoops(-1);
+			GetComponent<Graphic>().DOFade(this.fadeNums, 1f).SetLoops(-1);
 		}
 	}
 
@@ -89,39 +88,39 @@ public class DisappearSeconds : MonoBehaviour, IPointerClickHandler, IEventSyste
 			{
 				if (!this.IsText)
 				{
-					base.GetComponent<Image>().DOFade(0f, this.SecondsToDisappear).OnComplete(delegate
+					GetComponent<Image>().DOFade(0f, this.SecondsToDisappear).OnComplete(delegate
 					{
 						// The activeInHierarchy check skips destroying an object hidden before its
 						// fade ended.
-						if (base.gameObject.activeInHierarchy)
+						if (gameObject.activeInHierarchy)
 						{
-							UnityEngine.Object.Destroy(base.gameObject);
+							Destroy(gameObject);
 						}
 					});
 				}
 				else
 				{
-					base.GetComponent<Text>().DOFade(0f, this.SecondsToDisappear).OnComplete(delegate
+					GetComponent<Text>().DOFade(0f, this.SecondsToDisappear).OnComplete(delegate
 					{
-						if (base.gameObject.activeInHierarchy)
+						if (gameObject.activeInHierarchy)
 						{
-							UnityEngine.Object.Destroy(base.gameObject);
+							Destroy(gameObject);
 						}
 					});
 				}
 			}
 			else if (!this.IsText)
 			{
-				base.GetComponent<Image>().DOFade(0f, this.SecondsToDisappear).OnComplete(delegate
+				GetComponent<Image>().DOFade(0f, this.SecondsToDisappear).OnComplete(delegate
 				{
-					base.gameObject.SetActive(false);
+					gameObject.SetActive(false);
 				});
 			}
 			else
 			{
-				base.GetComponent<Text>().DOFade(0f, this.SecondsToDisappear).OnComplete(delegate
+				GetComponent<Text>().DOFade(0f, this.SecondsToDisappear).OnComplete(delegate
 				{
-					base.gameObject.SetActive(false);
+					gameObject.SetActive(false);
 				});
 			}
 		}
@@ -137,7 +136,7 @@ public class DisappearSeconds : MonoBehaviour, IPointerClickHandler, IEventSyste
 			}
 			if (!string.IsNullOrEmpty(this.closePath))
 			{
-				UnityEngine.Object.Destroy(PanelManager.mainRoot.Find(this.sceneName + "/" + this.closePath).gameObject);
+				Destroy(PanelManager.mainRoot.Find(this.sceneName + "/" + this.closePath).gameObject);
 			}
 		}
 		// click is set last, so the hint responds once even though fading may take
@@ -149,11 +148,11 @@ public class DisappearSeconds : MonoBehaviour, IPointerClickHandler, IEventSyste
 	{
 		if (!this.IsText)
 		{
-			base.GetComponent<Image>().color = this.normalColor;
+			GetComponent<Image>().color = this.normalColor;
 		}
 		else
 		{
-			base.GetComponent<Text>().color = this.normalColor;
+			GetComponent<Text>().color = this.normalColor;
 		}
 		if (this.DisappearByMyself)
 		{
@@ -161,37 +160,37 @@ public class DisappearSeconds : MonoBehaviour, IPointerClickHandler, IEventSyste
 			{
 				if (!this.IsText)
 				{
-					base.GetComponent<Image>().DOFade(0f, this.DisappearMyselfTime).OnComplete(delegate
+					GetComponent<Image>().DOFade(0f, this.DisappearMyselfTime).OnComplete(delegate
 					{
-						if (base.gameObject.activeInHierarchy)
+						if (gameObject.activeInHierarchy)
 						{
-							UnityEngine.Object.Destroy(base.gameObject);
+							Destroy(gameObject);
 						}
 					});
 				}
 				else
 				{
-					base.GetComponent<Text>().DOFade(0f, this.DisappearMyselfTime).OnComplete(delegate
+					GetComponent<Text>().DOFade(0f, this.DisappearMyselfTime).OnComplete(delegate
 					{
-						if (base.gameObject.activeInHierarchy)
+						if (gameObject.activeInHierarchy)
 						{
-							UnityEngine.Object.Destroy(base.gameObject);
+							Destroy(gameObject);
 						}
 					});
 				}
 			}
 			else if (!this.IsText)
 			{
-				base.GetComponent<Image>().DOFade(0f, this.DisappearMyselfTime).OnComplete(delegate
+				GetComponent<Image>().DOFade(0f, this.DisappearMyselfTime).OnComplete(delegate
 				{
-					base.gameObject.SetActive(false);
+					gameObject.SetActive(false);
 				});
 			}
 			else
 			{
-				base.GetComponent<Text>().DOFade(0f, this.DisappearMyselfTime).OnComplete(delegate
+				GetComponent<Text>().DOFade(0f, this.DisappearMyselfTime).OnComplete(delegate
 				{
-					base.gameObject.SetActive(false);
+					gameObject.SetActive(false);
 				});
 			}
 		}

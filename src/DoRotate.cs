@@ -21,7 +21,7 @@ public class DoRotate : MonoBehaviour
 
 	private void OnEnable()
 	{
-		this.tr = base.transform.GetChild(0);
+		this.tr = transform.GetChild(0);
 		this.tr.GetComponent<Image>().color = Color.white;
 		this.blink = this.tr.GetComponent<Image>().DOColor(Color.clear, 1f).SetLoops(-1);
 	}
@@ -30,9 +30,9 @@ public class DoRotate : MonoBehaviour
 	{
 		this.tr.rotation = Quaternion.Euler(new Vector3(0f, 0f, Time.time * 50f));
 		// Auto-hide after 50 seconds so the spinner cannot stay up forever.
-		if (DoRotate.showing && Time.time - DoRotate.endTime > 50f)
+		if (showing && Time.time - endTime > 50f)
 		{
-			DoRotate.HideRotate();
+			HideRotate();
 		}
 	}
 
@@ -43,11 +43,11 @@ public class DoRotate : MonoBehaviour
 		{
 			rotating = PanelManager.GetInstance().Load(string.Empty, "Rotating", PanelManager.GetInstance().panel);
 		}
-		rotating.gameObject.SetActive(true);
+		rotating.SetActive(true);
 		// Rename so a loaded clone matches the "Rotating" path that HideRotate searches.
 		rotating.name = "Rotating";
-		DoRotate.showing = true;
-		DoRotate.endTime = Time.time;
+		showing = true;
+		endTime = Time.time;
 	}
 
 	public static void HideRotate()
@@ -57,12 +57,12 @@ public class DoRotate : MonoBehaviour
 		{
 			return;
 		}
-		rotating.gameObject.SetActive(false);
-		DoRotate.showing = false;
+		rotating.SetActive(false);
+		showing = false;
 	}
 
 	private void OnDisable()
 	{
-		this.blink.Kill(false);
+		this.blink.Kill();
 	}
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -7,7 +6,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Clickable door that may need a held tool and completed steps before opening targets.
 /// </summary>
-public class Door : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
+public class Door : MonoBehaviour, IPointerClickHandler
 {
 	public string ToolName;
 
@@ -73,7 +72,7 @@ public class Door : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
 				{
 					if (this.IsDestory)
 					{
-						UnityEngine.Object.Destroy(PanelManager.mainRoot.Find(this.SceneName).Find(path).gameObject);
+						Destroy(PanelManager.mainRoot.Find(this.SceneName).Find(path).gameObject);
 					}
 					else
 					{
@@ -90,7 +89,7 @@ public class Door : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
 		{
 			if (this.IsDestory)
 			{
-				UnityEngine.Object.Destroy(this.CloseTarget.gameObject);
+				Destroy(this.CloseTarget);
 			}
 			else
 			{
@@ -103,7 +102,7 @@ public class Door : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
 			{
 				if (this.IsDestory)
 				{
-					UnityEngine.Object.Destroy(closeTar);
+					Destroy(closeTar);
 				}
 				else
 				{
@@ -121,7 +120,7 @@ public class Door : MonoBehaviour, IPointerClickHandler, IEventSystemHandler
 		// OnlyOnce turns off raycasts so the Image gets no further clicks.
 		if (this.OnlyOnce)
 		{
-			base.GetComponent<Image>().raycastTarget = false;
+			GetComponent<Image>().raycastTarget = false;
 		}
 	}
 }

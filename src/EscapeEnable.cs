@@ -15,23 +15,23 @@ public class EscapeEnable : MonoBehaviour
 		SoundsManager.PlaySound_Congratulation();
 		// The UIDOs and the button handlers are added on the first enable only, so enabling again
 		// stacks no duplicates.
-		bool first = base.GetComponent<UIDO>() == null;
+		bool first = GetComponent<UIDO>() == null;
 		if (first)
 		{
-			base.gameObject.AddComponent<UIDO>();
+			gameObject.AddComponent<UIDO>();
 		}
-		base.GetComponent<UIDO>().BackToMain();
+		GetComponent<UIDO>().BackToMain();
 		PanelManager.GetInstance().BackToMain.SetActive(false);
 		if (PanelManager.mainRoot.Find(this.sceneName + "/DoorOpen") != null)
 		{
 			PanelManager.mainRoot.Find(this.sceneName + "/DoorOpen").gameObject.SetActive(true);
 		}
-		PanelManager.mainRoot.Find(this.sceneName + "/Escape/Texts").DOMoveY(0f, 1f, false).SetEase(Ease.OutBounce);
+		PanelManager.mainRoot.Find(this.sceneName + "/Escape/Texts").DOMoveY(0f, 1f).SetEase(Ease.OutBounce);
 		if (first)
 		{
 			PanelManager.mainRoot.Find(this.sceneName + "/Escape/Texts/Back").GetComponent<Button>().onClick.AddListener(delegate()
 			{
-				base.GetComponent<UIDO>().BackToMenu();
+				GetComponent<UIDO>().BackToMenu();
 			});
 			Transform next = PanelManager.mainRoot.Find(this.sceneName + "/Escape/Texts/Next");
 			if (next != null)

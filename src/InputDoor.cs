@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
@@ -145,7 +144,7 @@ public class InputDoor : MonoBehaviour
 				{
 					if (this.IsDestory)
 					{
-						UnityEngine.Object.Destroy(PanelManager.mainRoot.Find(this.SceneName).Find(path).gameObject);
+						Destroy(PanelManager.mainRoot.Find(this.SceneName).Find(path).gameObject);
 					}
 					else
 					{
@@ -167,7 +166,7 @@ public class InputDoor : MonoBehaviour
 			{
 				if (this.IsDestory)
 				{
-					UnityEngine.Object.Destroy(closeTar);
+					Destroy(closeTar);
 				}
 				else
 				{
@@ -177,7 +176,7 @@ public class InputDoor : MonoBehaviour
 		}
 		if (!string.IsNullOrEmpty(this.destoryToolName))
 		{
-			UnityEngine.Object.Destroy(Tools.ToolRoot.Find(this.destoryToolName).gameObject);
+			Destroy(Tools.ToolRoot.Find(this.destoryToolName).gameObject);
 		}
 		Debug.Log("Correct!");
 	}

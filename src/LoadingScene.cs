@@ -18,7 +18,7 @@ public class LoadingScene : MonoBehaviour {
     {
         GameObject go = transform.Find("Wheel/Wheel").gameObject;
         StartCoroutine(DoRotate10(go.transform));
-        transform.Find("Wheel/Text").GetComponent<Text>().DOText("Loading...", 1, true, ScrambleMode.None, null).SetLoops(-1);
+        transform.Find("Wheel/Text").GetComponent<Text>().DOText("Loading...", 1).SetLoops(-1);
         // Waits a fixed two seconds before loading, however long the animations run.
         yield return new WaitForSeconds(2f);
         // Loads by build index 2, so the scene order in Build Settings must match.

@@ -159,7 +159,7 @@ public class PanelManager : MonoBehaviour
 
             // DOKill runs before the null check, so a child with no Image reaches DOKill with a
             // null target.
-            ima.DOKill(false);
+            ima.DOKill();
             if (ima != null)
             {
                 Color rawColor = ima.color;
@@ -200,7 +200,7 @@ public class PanelManager : MonoBehaviour
         //关闭道具栏
         var child1 = instance.usingRoot.Find("BG/OpeningTool");
 
-        child1.DOKill(false);
+        child1.DOKill();
         // The bar is hidden only after the 0.4s shrink ends, so it stays visible during the
         // animation.
         child1.DOScale(0, 0.4f).SetEase(Ease.InBack).OnComplete(() =>

@@ -178,7 +178,7 @@ public class PickUpTool : MonoBehaviour, IPointerClickHandler
             Transform _realTool = transform.GetChild(0);
 
             GetComponent<Image>().color = Color.clear;
-            GetComponent<Image>().DOKill(false);
+            GetComponent<Image>().DOKill();
 
             _realTool.GetComponent<Image>().raycastTarget = false;
 

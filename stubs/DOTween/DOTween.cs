@@ -32,11 +32,6 @@ namespace DG.Tweening
         Fast
     }
 
-    public enum ScrambleMode
-    {
-        None
-    }
-
     public class Tween
     {
         internal object target;
@@ -277,17 +272,17 @@ namespace DG.Tweening
             });
         }
 
-        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
             return To(target, duration, () => target.position, v => target.position = v, from => endValue);
         }
 
-        public static Tweener DOMoveX(this Transform target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOMoveX(this Transform target, float endValue, float duration)
         {
             return To(target, duration, () => target.position, v => target.position = v, from => new Vector3(endValue, from.y, from.z));
         }
 
-        public static Tweener DOMoveY(this Transform target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOMoveY(this Transform target, float endValue, float duration)
         {
             return To(target, duration, () => target.position, v => target.position = v, from => new Vector3(from.x, endValue, from.z));
         }
@@ -351,7 +346,7 @@ namespace DG.Tweening
         /// <summary>
         /// Types the new text over the duration.
         /// </summary>
-        public static Tweener DOText(this Text target, string endValue, float duration, bool richTextEnabled = true, ScrambleMode scrambleMode = ScrambleMode.None, string scrambleChars = null)
+        public static Tweener DOText(this Text target, string endValue, float duration)
         {
             return To(target, duration, () => t => target.text = endValue.Substring(0, (int)Math.Round(endValue.Length * Mathf.Clamp(t, 0f, 1f))));
         }
