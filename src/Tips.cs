@@ -199,7 +199,7 @@ public class Tips : MonoBehaviour {
 
             });
             tr.Find("Panel/BuyLevelTips/BuyLevelT").GetComponent<Text>().text += AndroidPurchase.instance.ShowPrice(AndroidPurchase.tipsIDs[GameStart.level - 1]);
-            tr.Find("Panel/BuyAllTips/AllTipsT").GetComponent<Text>().text += AndroidPurchase.instance.ShowPrice("school_alltips");
+            tr.Find("Panel/BuyAllTips/AllTipsT").GetComponent<Text>().text += AndroidPurchase.instance.ShowPrice(PurchaseProcess.AllTipsInGame);
         }
         tr.gameObject.SetActive(true);
         tr.localScale = Vector3.zero;
